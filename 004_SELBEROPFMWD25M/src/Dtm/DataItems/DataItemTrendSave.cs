@@ -1,0 +1,32 @@
+using System;
+
+using SELBERO.DTM.BusinessObject;
+using SELBERO.DTM.DataItems;
+using SELBERO.DTM.General;
+
+namespace SELBERO.PF.MWD25M.Dtm.DataItems
+{
+    /// <summary>
+    /// Saves the current trend data to a file, then empties the buffer.
+    /// </summary>
+    internal class DataItemTrendSave : DataItem<int>
+    {
+        private DtmBo m_Bo;
+
+        public DataItemTrendSave(Enum variable, DtmBo bo)
+            : base(variable, 0)
+        {
+            m_Bo = bo;
+        }
+
+        public override void OnUIItemChanged()
+        {
+            base.OnUIItemChanged();
+            ExportImportDeviceData expImp = new ExportImportDeviceData(m_Bo);
+            expImp.CSVSeparator = ";";
+            expImp.ExportToFile(VAR.VarTrendData.ToString());
+            // The buffer is cleared even if the export failed, because the result is not checked.
+            m_Bo.GetDataItem<string>(VAR.VarTrendData).Value = "";
+        }
+    }
+}

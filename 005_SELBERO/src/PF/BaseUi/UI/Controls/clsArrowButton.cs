@@ -1,0 +1,29 @@
+namespace SELBERO.PF.BaseUi.UI.Controls
+{
+    /// <summary>
+    /// Rotation in degrees; each member's number equals its angle.
+    /// </summary>
+    public enum enumArrowRotation
+    {
+        Rotate0 = 0,
+        Rotate90 = 90,
+        Rotate180 = 180,
+        Rotate270 = 270
+    }
+
+    /// <summary>
+    /// The numbers do not follow compass order, so code that stores or maps them must use these
+    /// exact values.
+    /// </summary>
+    public enum enumArrowPoint
+    {
+        Bottom = 0,
+        Top = 1,
+        TopRight = 2,
+        Left = 3,
+        TopLeft = 4,
+        BottomLeft = 5,
+        Right = 6,
+        BottomRight = 7
+    }
+}
