@@ -168,7 +168,7 @@ namespace SELBERO.DTM.Validation
 
                         if (string.IsNullOrEmpty(rangeValue.VarMin) == false)
                         {
-                            object[] varvalues = m_Bo.GetValidationValue(m_ParameterName, rangeValue.VarMin);
+                            System.Collections.Generic.List<object> varvalues = m_Bo.GetValidationValue(m_ParameterName, rangeValue.VarMin);
 
                             foreach (object varvalue in varvalues)
                             {
@@ -188,7 +188,7 @@ namespace SELBERO.DTM.Validation
 
                         if (string.IsNullOrEmpty(rangeValue.VarMax) == false)
                         {
-                            object[] varvalues = m_Bo.GetValidationValue(m_ParameterName, rangeValue.VarMax);
+                            System.Collections.Generic.List<object> varvalues = m_Bo.GetValidationValue(m_ParameterName, rangeValue.VarMax);
 
                             foreach (object varvalue in varvalues)
                             {

@@ -5,6 +5,7 @@ using System.Dynamic;
 using System.Xml.Linq;
 using FSCanCommunication;
 using CWGenericBase;
+using CWBaseDefinitions;
 using SELBERO.DTM.BusinessObject;
 using SELBERO.PROTOCOL.CAN.Cmds;
 using System.Runtime.InteropServices;
@@ -14,12 +15,7 @@ using SELBERO.DTM.DeviceDescription;
 using SELBERO.PROTOCOL.CAN.Communication;
 using SELBERO.PROTOCOL.CAN.DeviceDescription;
 using SELBERO.DTM.DataItems;
-using SELBERO.DTM.General.Languages;
-using SELBERO.DTM.Legacy;
 using SELBERO.DTM;
-using SELBERO.DTM.FdtTypes.FdtParameters;
-using SELBERO.DTM.FdtTypes.FdtParameters.FdtParameterTypes;
-using SELBERO.DTM.FdtTypes.FdtParameters.FdtTransactionBlockValues;
 
 namespace SELBERO.PROTOCOL.CAN.BusinessObject
 {

@@ -2,6 +2,7 @@ using System;
 using System.IO.Ports;
 using System.Runtime.InteropServices;
 using CWGenericBase;
+using CWBaseDefinitions;
 using FSCanCommunication;
 using SELBERO.DTM.BusinessObject;
 using SELBERO.DTM.Cmds;
@@ -186,7 +187,7 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
                 {
                     foreach (int id in VarList)
                     {
-                        DataItems.DataItem di = GetDataItem(id);
+                        DTM.DataItems.DataItem di = GetDataItem(id);
                         if (di.IsDeviceVariable)
                         {
                             di.ValueObjectOnline = di.ValueObject;

@@ -5,7 +5,6 @@ using SELBERO.DTM.General;
 using SELBERO.DTM.BusinessObject;
 using SELBERO.DTM.Communication;
 using CWGenericBase;
-using LorsaTroCommunication;
 using SELBERO.DTM.DataItems;
 
 namespace SELBERO.PROTOCOL.CAN.Cmds

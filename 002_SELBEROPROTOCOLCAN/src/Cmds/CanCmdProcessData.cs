@@ -4,7 +4,7 @@ using SELBERO.DTM.General;
 using SELBERO.DTM.BusinessObject;
 using SELBERO.DTM.Communication;
 using CWGenericBase;
-using LorsaTroCommunication;
+using FSCanCommunication;
 using SELBERO.DTM.DataItems;
 
 namespace SELBERO.PROTOCOL.CAN.Cmds

@@ -4,7 +4,6 @@ using SELBERO.DTM.General;
 using SELBERO.DTM.BusinessObject;
 using SELBERO.DTM.Communication;
 using CWGenericBase;
-using LorsaTroCommunication;
 
 namespace SELBERO.PROTOCOL.CAN.Cmds
 {

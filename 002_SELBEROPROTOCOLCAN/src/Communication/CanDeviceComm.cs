@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using CWGenericBase;
-using LorsaTroCommunication;
+using FSCanCommunication;
 using SELBERO.DTM.General;
 using System.Xml;
 using SELBERO.DTM.BusinessObject;

@@ -171,7 +171,7 @@ namespace SELBERO.PF.MWD25M.Dtm
 			AddDataItem(new DataItem<int>(VAR.VarTrendMax, devdesc.TrendMaxValue, false));
 			// The node ID defaults to 16 and also names the persistence file. Changing it
 			// therefore changes which stored dataset belongs to the device.
-			AddDataItem(new DataItem<string>(VAR.VarNodeId, "16", true) { ExtensionVariable = enumExtensionVariable.PersistenceFileName, ReadOnlyOffline = enumReadOnlyHandling.ReadValue });
+			AddDataItem(new DataItem<string>(VAR.VarNodeId, "16", true) { ExtensionVariable = enumExtensionVariable.PersistenceFileName | enumExtensionVariable.Can_CanNodeID, ReadOnlyOffline = enumReadOnlyHandling.ReadValue });
 			AddDataItem(new DataItem<int>(VAR.VarRangeMax, myDesc.RangeMax, false));
 			AddDataItem(new DataItem<int>(VAR.VarAutoAmplitudeOffset, myDesc.AutoAmplitudeOffset, false));
 			AddDataItem(new DataItem<int>(VAR.VarAutoDistanceOffset, myDesc.AutoDistanceOffset, false));
@@ -371,7 +371,7 @@ namespace SELBERO.PF.MWD25M.Dtm
 			// Fixed value 0 rather than a data item, so it clears the mapping count before the
 			// entries are written. The real count goes to the same index and subindex below, once
 			// the entries are in place.
-			AddCmd(new CanCmdByte(this, 0x1A00, 0x0, 0), false, true, false, false, "PDOMAPPING");
+			AddCmd(new CanCmdByte(this, 0x1A00, 0x0, (byte)0), false, true, false, false, "PDOMAPPING");
 			AddCmd(new CanCmdPDOMapping(this, 0x1A00, 0x1, VAR.VarPDOMapping1), true, true, true, false, "PDOMAPPING");
 			AddCmd(new CanCmdPDOMapping(this, 0x1A00, 0x2, VAR.VarPDOMapping2), true, true, true, false, "PDOMAPPING");
 			AddCmd(new CanCmdPDOMapping(this, 0x1A00, 0x3, VAR.VarPDOMapping3), true, true, true, false, "PDOMAPPING");

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using CWGenericBase;
-using FSDianavLoc;
 using SELBERO.DTM.BusinessObject;
 using SELBERO.DTM.General;
 using Jigfdt.Fdt100;

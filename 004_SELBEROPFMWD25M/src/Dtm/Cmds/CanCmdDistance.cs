@@ -7,7 +7,6 @@ using System.Globalization;
 
 using SELBERO.PROTOCOL.CAN.Cmds;
 using SELBERO.DTM.BusinessObject;
-using CWBaseDefinitions = CWGenericBase.CWBaseDefinitions;
 using SELBERO.DTM.DataItems;
 
 namespace SELBERO.PF.MWD25M.Dtm.Cmds

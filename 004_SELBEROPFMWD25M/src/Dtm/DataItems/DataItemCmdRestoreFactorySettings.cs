@@ -1,7 +1,6 @@
 using System;
 using SELBERO.DTM.DataItems;
 using CWGenericBase;
-using SELBERO.PF.MWD25M.Dtm.Commands;
 using CWBaseDefinitions;
 using FSCanCommunication;
 using SELBERO.DTM.BusinessObject;

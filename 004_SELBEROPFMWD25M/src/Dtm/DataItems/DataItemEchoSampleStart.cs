@@ -1,6 +1,5 @@
 using SELBERO.DTM.DataItems;
 using SELBERO.DTM.BusinessObject;
-using SELBERO.PF.MWD25M.Dtm.Commands;
 using SELBERO.DTM.Communication;
 using CWGenericBase;
 
