@@ -1,6 +1,8 @@
 // Stands in for the start of the FDT frame application: options, starting the DTM, output for unattended runs.
 using System;
 using System.Globalization;
+using System.IO;
+using System.Threading;
 using System.Xml;
 
 namespace FdtFrameStub
@@ -8,12 +10,14 @@ namespace FdtFrameStub
 	static class Program
 	{
 		#region Options
-		/// <summary>The command line: --device &lt;name&gt;, --exit-after &lt;seconds&gt;.</summary>
+		/// <summary>The command line: --device &lt;name&gt;, --connect, --sensor-settings &lt;file&gt;, --exit-after &lt;seconds&gt;.</summary>
 		class Options
 		{
 			public string Device = "MWD25M-L2M-B16";
-			/// <summary>Not used yet (the window closes itself after this many seconds).</summary>
-			public int ExitAfter;
+			public bool Connect;
+			/// <summary>Identity of the simulated sensor; SimulatedSensor.xml beside the exe by default.</summary>
+			public string SensorSettings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SimulatedSensor.xml");
+			public int ExitAfter = 3;
 
 			public static Options Parse(string[] args)
 			{
@@ -24,6 +28,12 @@ namespace FdtFrameStub
 					{
 						case "--device":
 							options.Device = Value(args, ref i);
+							break;
+						case "--connect":
+							options.Connect = true;
+							break;
+						case "--sensor-settings":
+							options.SensorSettings = Value(args, ref i);
 							break;
 						case "--exit-after":
 							options.ExitAfter = int.Parse(Value(args, ref i), CultureInfo.InvariantCulture);
@@ -59,12 +69,20 @@ namespace FdtFrameStub
 			try
 			{
 				Options options = Options.Parse(args);
+				frame.Channel = new CanChannel(SimulatedMwd25m.FromSettings(options.SensorSettings));
 				frame.Start(options.Device);
 				PrintInformation(frame.GetInformation());
 				Console.WriteLine("Functions:");
 				foreach (var function in frame.GetFunctions())
 				{
 					Console.WriteLine("  " + function.Id + " " + function.Name + " (" + function.Type + ")");
+				}
+				if (options.Connect)
+				{
+					frame.Connect();
+					Thread.Sleep(options.ExitAfter * 1000);
+					frame.Release();
+					Thread.Sleep(500);
 				}
 				return 0;
 			}

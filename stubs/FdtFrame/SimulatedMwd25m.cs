@@ -202,7 +202,7 @@ namespace FdtFrameStub
 
 		#region SDO and PDO
 		/// <summary>SDO upload. Returns 0 and the bytes, or the CiA 301 abort code.</summary>
-		public uint Upload(ushort index, byte subIndex, out byte[] data)
+		public virtual uint Upload(ushort index, byte subIndex, out byte[] data)
 		{
 			lock (m_Lock)
 			{

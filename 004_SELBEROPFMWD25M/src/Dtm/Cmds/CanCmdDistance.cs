@@ -321,7 +321,7 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
                                             }
                                             else
                                             {
-                                                write_value = (Math.Abs((float)newvalue / oldvalue) * 100f > deltavalue);
+                                                write_value = (Math.Abs((newvalue - oldvalue) / oldvalue) * 100f > deltavalue);
                                             }
                                         }
                                     }

@@ -80,12 +80,13 @@ namespace SELBERO.PF.MWD25M.Dtm.DataItems
         }
 
         /// <summary>
-        /// Releasing the connection resets the buttons, so the start button comes back after a
-        /// disconnect.
+        /// Releasing the connection stops the reader and resets the buttons, so the start button
+        /// comes back after a disconnect.
         /// </summary>
         public override void OnCommunicationReleased()
         {
             base.OnCommunicationReleased();
+            m_Bo.CyclicEchoArrayReader.Enabled = false;
             m_Bo.GetDataItem(VAR.ButtonEchoSampleStop).IsVisible = false;
             m_Bo.GetDataItem(VAR.ButtonEchoSampleStart).IsVisible = true;
         }
