@@ -173,3 +173,13 @@ namespace XPComponent.CustomSDK1Manager
 	{
 	}
 }
+
+namespace SDKTYPELIBLib
+{
+	/// <summary>Connection state of a DTM GUI in the toolkit's SDK type library.</summary>
+	public enum enumSDKConnectionState
+	{
+		scEConnectionOffline,
+		scEConnectionOnline,
+	}
+}

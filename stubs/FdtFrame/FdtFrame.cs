@@ -34,6 +34,9 @@ namespace FdtFrameStub
 		/// <summary>Events, errors and message boxes of the DTM, one line each.</summary>
 		public List<string> Log { get; } = new List<string>();
 
+		/// <summary>True once the DTM has answered Release with OnPreparedToReleaseCommunication.</summary>
+		public bool Released { get; private set; }
+
 		/// <summary>Answers a message box: (type, buttons, text) -> "yes", "no" or "ok". Null: the default button.</summary>
 		public Func<string, string, string, string> DialogHandler { get; set; }
 
@@ -131,6 +134,13 @@ namespace FdtFrameStub
 			return As<IDtmParameter>().SetParameters("", xml);
 		}
 
+		/// <summary>canNodeID of cop:NetworkManagement in the DTM's parameters; "" when it has none.</summary>
+		public string GetNodeId()
+		{
+			XmlElement management = Parse(GetParameters()).SelectSingleNode("//*[local-name()='NetworkManagement']") as XmlElement;
+			return management == null ? "" : management.GetAttribute("canNodeID");
+		}
+
 		/// <summary>Sets canNodeID of cop:NetworkManagement in the DTM's parameters; false when it has none.</summary>
 		public bool SetNodeId(string nodeId)
 		{
@@ -189,6 +199,13 @@ namespace FdtFrameStub
 		{
 			return "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\"><FunctionCall id=\"" + functionId + "\"/></FDT>";
 		}
+
+		/// <summary>The function id of an FDT function call XML.</summary>
+		public static int GetFunctionId(string functionCall)
+		{
+			XmlElement call = (XmlElement)Parse(functionCall).SelectSingleNode("//*[local-name()='FunctionCall']");
+			return int.Parse(call.GetAttribute("id"), CultureInfo.InvariantCulture);
+		}
 		#endregion
 
 		#region IDtmEvents
@@ -205,6 +222,7 @@ namespace FdtFrameStub
 		public void OnPreparedToReleaseCommunication(string systemTag)
 		{
 			AddLog("PreparedToReleaseCommunication");
+			Released = true;
 			AddLog("ReleaseCommunication: " + As<IDtm>().ReleaseCommunication());
 		}
 		#endregion
@@ -239,7 +257,8 @@ namespace FdtFrameStub
 		#endregion
 
 		#region Helpers
-		void AddLog(string line)
+		/// <summary>Adds a line to Log and raises Logged (on the caller's thread).</summary>
+		public void AddLog(string line)
 		{
 			lock (Log)
 			{

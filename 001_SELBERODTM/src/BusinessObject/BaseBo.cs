@@ -125,6 +125,9 @@ namespace SELBERO.DTM.BusinessObject
 		{
 			get { return m_Functions; }
 		}
+
+		/// <summary>Raised after the DTM went online or offline.</summary>
+		public event EventHandler OnlineStateChanged;
 		#endregion
 
 		#region Initialization
@@ -505,6 +508,7 @@ namespace SELBERO.DTM.BusinessObject
 		internal void OnCommunicationConnected()
 		{
 			DTMModule.Events.OnOnlineStateChanged(true);
+			RaiseOnlineStateChanged();
 			m_CyclicReaders.ForEach(reader => reader.Start());
 			Action job = m_AfterConnect;
 			m_AfterConnect = null;
@@ -539,6 +543,15 @@ namespace SELBERO.DTM.BusinessObject
 				item.OnCommunicationReleased();
 			}
 			DTMModule.Events.OnOnlineStateChanged(false);
+			RaiseOnlineStateChanged();
+		}
+
+		void RaiseOnlineStateChanged()
+		{
+			if (OnlineStateChanged != null)
+			{
+				OnlineStateChanged(this, EventArgs.Empty);
+			}
 		}
 
 		/// <summary>After the connect read: when device values differ from the DTM's, the validate function lets the user choose.</summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using SELBERO.PF.MWD25M.UI.Display;
-using SELBERO.DEVICE.MWD25.Dtm;
+using SELBERO.PF.BaseUi.Classes;
 using SELBERO.PF.BaseUi.UI.Container;
 using SELBERO.PF.BaseUi.UI.Display;
 using SELBERO.DTM;
@@ -12,7 +12,6 @@ using System.Drawing;
 using SELBERO.PF.BaseUi.UI.Controls;
 using SELBERO.BaseUI;
 using SELBERO.DTM.General;
-using SELBERO.DTM.Container;
 
 
 namespace SELBERO.PF.MWD25M.UI.Container

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SELBERO.DEVICE.MWD25.Dtm;
-using SELBERO.DTM.Container;
 using SELBERO.PF.BaseUi.UI.Controls;
 using SELBERO.PF.MWD25M.Dtm;
 using SELBERO.PF.MWD25M.UI.Display;

@@ -12,7 +12,7 @@ namespace SELBERO.PF.MWD25M.UI.Display
     [ComVisible(false)]
     public class ctrlDisplayInformationCANOpen : ctrlBaseDisplayControl
     {
-        private Container components;
+        private System.ComponentModel.Container components;
         private ctrlDTMVariableControl ctrlVarVendorID;
         private ctrlDTMVariableControl ctrlVarVendorIDHex;
         private ctrlDTMVariableControl ctrlVarProductCode;

@@ -1,16 +1,9 @@
 using System;
-using FSBASEUIMANAGERLib;
-using FSCANCOMMUNICATIONLib;
-using FSDATABASELoaderLib;
-using FSDIANAV_LOCALISATIONLib;
-using FSFDT100Lib;
 using System.Drawing;
 using System.IO;
 using SELBERO.BaseUI;
-using SELBERO.BaseUI.Helper;
 using SELBERO.PF.MWD25M.Dtm;
 using System.Windows.Forms;
-using SELBERO.UI.Controls;
 using SELBERO.BaseUI.GenericControl;
 using SELBERO.PF.MWD25M.UI.Controls;
 

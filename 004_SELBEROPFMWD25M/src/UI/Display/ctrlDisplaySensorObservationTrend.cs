@@ -4,14 +4,8 @@ namespace SELBERO.PF.MWD25M.UI.Display
     using SELBERO.BaseUI.Classes;
     using SELBERO.BaseUI.General;
     using SELBERO.BaseUI.GenericControl;
-    using SELBERO.BaseUI.Popup;
-    using SELBERO.BaseUI.Popup.Extended;
-    using SELBERO.DTM.CanOpenManager;
     using SELBERO.DTM.General;
-    using SELBERO.FDTCore.StandardApplications;
-    using SELBERO.FDTCore.StandardApplications.Measurement;
     using SELBERO.PF.BaseUi.UI.Display;
-    using SELBERO.PF.BaseUi.UI.Others;
     using SELBERO.PF.MWD25M.Dtm;
     using SELBERO.PF.MWD25M.Properties;
     using SELBERO.PF.MWD25M.UI.Controls;

@@ -5,11 +5,8 @@ using System.Runtime.InteropServices;
 using SELBERO.BaseUI;
 using SELBERO.BaseUI.GenericControl;
 using SELBERO.PF.BaseUi.UI.Display;
-using SELBERO.PF.CommunicationBase;
-using SELBERO.PF.FdtBase;
 using SELBERO.PF.MWD25M.Dtm;
 using SELBERO.PF.MWD25M.UI.Controls;
-using SELBERO.PF.FdtCanBase;
 using System.Windows.Forms;
 using SELBERO.PF.MWD25M;
 

@@ -1,12 +1,8 @@
-using System.Windows.Forms;
-using System.Drawing.Design;
-using SELBERO.BaseUI.Classes;
-using SELBERO.PF.BaseUi.UI.Controls;
-
 namespace SELBERO.BaseUI.GenericControl
 {
     /// <summary>
-    /// Editor kind for a variable; None (0) is the default when no editor is chosen.
+    /// Editor kind for a variable; None (0) is the default when no editor is chosen. VCT_TEXTBOX is
+    /// another name of TextBox.
     /// </summary>
     public enum enumVariableControlType
     {
@@ -18,6 +14,12 @@ namespace SELBERO.BaseUI.GenericControl
         MultilineTextBox = 5,
         CheckBox = 6,
         LinkLabel = 7,
-        NumericUpDown = 8
+        NumericUpDown = 8,
+        VCT_TEXTBOX = 1,
+        StringTextBox = 9,
+        NumericInput = 10,
+        SelectionList = 11,
+        SDKWeblink = 12,
+        enText = 13
     }
 }

@@ -13,7 +13,6 @@ using SELBERO.BaseUI;
 using SELBERO.BaseUI.Container;
 using SELBERO.BaseUI.GenericControl;
 using System.Resources;
-using SELBERO.BaseUI.Tools;
 using System.Runtime.InteropServices;
 
 namespace SELBERO.PF.BaseUi.UI.Container
