@@ -246,9 +246,9 @@ namespace CWGenericBase
 	}
 
 	/// <summary>
-	/// Texts of the DTM's label file Labels_&lt;language&gt;.xml in the data folder (English when the
-	/// language has no file): Labels/Section/Label elements with Id, Text, ShortText and Description,
-	/// and EnumItem children with Value and Text.
+	/// Texts of the DTM's label files in the data folder: Labels_&lt;language&gt;.xml over the English
+	/// Labels_en.xml, whose texts stand where the language has none. Labels/Section/Label elements
+	/// with Id, Text, ShortText and Description, and EnumItem children with Value and Text.
 	/// </summary>
 	public class CWResource
 	{
@@ -273,16 +273,18 @@ namespace CWGenericBase
 			if (m_Labels == null)
 			{
 				m_Labels = new Dictionary<string, XmlElement>();
-				string file = Path.Combine(m_DataPath, "Labels_" + m_Language + ".xml");
-				if (!File.Exists(file))
+				foreach (string language in new[] { "en", m_Language })
 				{
-					file = Path.Combine(m_DataPath, "Labels_en.xml");
-				}
-				XmlDocument doc = new XmlDocument();
-				doc.Load(file);
-				foreach (XmlElement label in doc.SelectNodes("/Labels/Section/Label"))
-				{
-					m_Labels[((XmlElement)label.ParentNode).GetAttribute("Name") + "/" + label.GetAttribute("Id")] = label;
+					string file = Path.Combine(m_DataPath, "Labels_" + language + ".xml");
+					if (File.Exists(file))
+					{
+						XmlDocument doc = new XmlDocument();
+						doc.Load(file);
+						foreach (XmlElement label in doc.SelectNodes("/Labels/Section/Label"))
+						{
+							m_Labels[((XmlElement)label.ParentNode).GetAttribute("Name") + "/" + label.GetAttribute("Id")] = label;
+						}
+					}
 				}
 			}
 			XmlElement element;

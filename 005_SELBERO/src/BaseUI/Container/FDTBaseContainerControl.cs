@@ -35,7 +35,7 @@ namespace SELBERO.BaseUI.Container
 				}
 				using (RegistryKey typelib = key.CreateSubKey("TypeLib"))
 				{
-					typelib.SetValue("", Marshal.GetTypeLibGuidForAssembly(t.Assembly).ToString("B"));
+					typelib.SetValue("", new Guid(((GuidAttribute)Attribute.GetCustomAttribute(t.Assembly, typeof(GuidAttribute))).Value).ToString("B"));
 				}
 				using (RegistryKey version = key.CreateSubKey("Version"))
 				{

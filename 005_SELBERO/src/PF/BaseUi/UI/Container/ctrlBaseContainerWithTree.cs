@@ -38,7 +38,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
                     miscStatusKey.SetValue("", "131457");
                 using (Microsoft.Win32.RegistryKey typelibKey = key.CreateSubKey("TypeLib"))
                 {
-                    var typelibGuid = Marshal.GetTypeLibGuidForAssembly(t.Assembly);
+                    var typelibGuid = new Guid(((GuidAttribute)Attribute.GetCustomAttribute(t.Assembly, typeof(GuidAttribute))).Value);
                     // The type library is identified by the assembly's type library GUID, in
                     // braces.
                     typelibKey.SetValue("", typelibGuid.ToString("B"));
