@@ -139,6 +139,9 @@ namespace SELBERO.DTM.BusinessObject
 			{
 				return false;
 			}
+			AddDataItem(new DataItemAction(enumFrameworkVariable.ButtonUpload, delegate { Upload(); }));
+			AddDataItem(new DataItemAction(enumFrameworkVariable.ButtonDownload, delegate { Download(); }));
+			AddDataItem(new DataItemAction(enumFrameworkVariable.ButtonDefault, ResetStoredValuesToDefault));
 			OnInitializeDataset(DeviceDescriptor);
 			SetInitialDefaultValues(DeviceDescriptor);
 			LoadValidationRules();
@@ -413,6 +416,15 @@ namespace SELBERO.DTM.BusinessObject
 			}
 		}
 
+		/// <summary>Sets the stored values back to their defaults.</summary>
+		void ResetStoredValuesToDefault()
+		{
+			foreach (DataItem item in m_DataItemList.Where(i => i.Persistent))
+			{
+				item.ResetToDefault();
+			}
+		}
+
 		/// <summary>Sets every offline value back to its default and tells the user with the message.</summary>
 		public void ResetAllValuesToDefault(string messagekey)
 		{
@@ -504,19 +516,15 @@ namespace SELBERO.DTM.BusinessObject
 			CommModule.TransactionRequest(block, queue, this);
 		}
 
-		/// <summary>The device is connected and validated: start the readers, then the pending job or the connect data validation.</summary>
+		/// <summary>
+		/// The device is connected and validated: start the readers, read the device's values into
+		/// the online data, then run the pending job, or else check the DTM's data against them.
+		/// </summary>
 		internal void OnCommunicationConnected()
 		{
 			DTMModule.Events.OnOnlineStateChanged(true);
 			RaiseOnlineStateChanged();
 			m_CyclicReaders.ForEach(reader => reader.Start());
-			Action job = m_AfterConnect;
-			m_AfterConnect = null;
-			if (job != null)
-			{
-				job();
-				return;
-			}
 			TransactionQueue queue = new TransactionQueue();
 			foreach (BaseCmd cmd in m_CmdList.Where(c => c.Upload))
 			{
@@ -524,8 +532,14 @@ namespace SELBERO.DTM.BusinessObject
 				info.Type = TRANSACTION_TYPE.ONLINE_READ;
 				queue.Enqueue(info);
 			}
-			m_CompareBlock = new TransactionBlock(TRANSACTION_TYPE.ONLINE_READ);
-			CommModule.TransactionRequest(m_CompareBlock, queue, this);
+			Action job = m_AfterConnect;
+			m_AfterConnect = null;
+			m_CompareBlock = job == null ? new TransactionBlock(TRANSACTION_TYPE.ONLINE_READ) : null;
+			CommModule.TransactionRequest(m_CompareBlock ?? new TransactionBlock(TRANSACTION_TYPE.ONLINE_READ), queue, this);
+			if (job != null)
+			{
+				job();
+			}
 		}
 
 		internal void OnConnectFailed(string error)

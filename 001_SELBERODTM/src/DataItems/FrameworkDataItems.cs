@@ -7,6 +7,36 @@ using SELBERO.DTM.Functions;
 namespace SELBERO.DTM.DataItems
 {
 	/// <summary>
+	/// Variables the framework adds to every DTM for the buttons of its GUI container.
+	/// </summary>
+	public enum enumFrameworkVariable
+	{
+		ButtonUpload = 1001,
+		ButtonDownload,
+		ButtonDefault,
+	}
+
+	/// <summary>
+	/// A button that runs a job of the business object.
+	/// </summary>
+	[ComVisible(false)]
+	public class DataItemAction : DataItem<int>
+	{
+		readonly Action m_Action;
+
+		public DataItemAction(Enum id, Action action) : base(id)
+		{
+			m_Action = action;
+		}
+
+		public override void OnUIItemChanged()
+		{
+			base.OnUIItemChanged();
+			m_Action();
+		}
+	}
+
+	/// <summary>
 	/// The path of the help start page in the DTM's language: Help\&lt;language&gt;\index.html in the
 	/// data folder, the English one when the language has none.
 	/// </summary>

@@ -126,12 +126,12 @@ namespace SELBERO.DTM.Functions
 			return OpenDocument(m_Bo.GetDataItem(m_HelpFileVariable).ValueString);
 		}
 
-		/// <summary>Opens a file or web address with the program the system has for it.</summary>
+		/// <summary>Opens a file (as a file URI) or web address with the program the system has for it.</summary>
 		public static bool OpenDocument(string document)
 		{
 			try
 			{
-				Process.Start(document);
+				Process.Start(File.Exists(document) ? new Uri(document).AbsoluteUri : document);
 				return true;
 			}
 			catch (Exception)

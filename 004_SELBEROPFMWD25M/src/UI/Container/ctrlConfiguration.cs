@@ -59,7 +59,10 @@ namespace SELBERO.PF.MWD25M.UI.Container
 
             // Set Variables
             this.VariableHelpfile = SELBERO.PF.MWD25M.Dtm.VAR.VarHelpFile.ToString();
+            this.MainHelpContextId = "index.html";
             this.SetWriteMenu(SELBERO.PF.MWD25M.Dtm.VAR.ControlParameter.ToString());
+            this.SetButttonVariables("ButtonClose", "ButtonApply", "ButtonDiscard", "ButtonDefault");
+            this.SetTreeButttonVariables("", "ButtonUpload", "ButtonDownload");
             
             // Cache of display controls keyed by display name, filled lazily by
             // CreateControlInstance so each page is built once.

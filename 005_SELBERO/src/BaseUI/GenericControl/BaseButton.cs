@@ -31,7 +31,7 @@ namespace SELBERO.BaseUI.GenericControl
 		public enumLabelUsage LabelUsage { get; set; }
 		/// <summary>Visible and Enabled follow the variable.</summary>
 		public bool UseHandling { get; set; }
-		/// <summary>False ignores the variable's visibility and enabled state.</summary>
+		/// <summary>False ignores the variable's visibility and enabled state: the button is usable.</summary>
 		public bool UseValidity { get; set; }
 		/// <summary>Takes only the label; a click writes nothing.</summary>
 		public bool OnlyLabelObserver { get; set; }
@@ -61,10 +61,10 @@ namespace SELBERO.BaseUI.GenericControl
 			{
 				Text = Caption(item);
 			}
-			else if (attribute == enumVarAttribute.Visibility && UseHandling && UseValidity)
+			else if (attribute == enumVarAttribute.Visibility && UseHandling)
 			{
-				Visible = item.IsVisible;
-				Enabled = item.IsEnabled;
+				Visible = !UseValidity || item.IsVisible;
+				Enabled = !UseValidity || item.IsEnabled;
 			}
 		}
 
