@@ -33,7 +33,7 @@ namespace FdtFrameStub
 		{
 			m_Frame = frame;
 			Text = "FDT Frame";
-			Size = new Size(1000, 740);
+			Size = new Size(1260, 960);
 
 			MenuStrip menu = new MenuStrip();
 			menu.Items.Add(m_DtmMenu);

@@ -356,7 +356,7 @@ namespace SELBERO.PF.MWD25M.UI.Display
             diagram.AxisX.DateTimeGridAlignment = DevExpress.XtraCharts.DateTimeMeasurementUnit.Second;
             diagram.AxisX.DateTimeMeasureUnit = DevExpress.XtraCharts.DateTimeMeasurementUnit.Second;
             diagram.AxisX.DateTimeOptions.Format = DevExpress.XtraCharts.DateTimeFormat.Custom;
-            diagram.AxisX.DateTimeOptions.FormatString = "hh:mm:ss";
+            diagram.AxisX.DateTimeOptions.FormatString = "HH:mm:ss";
             diagram.AxisX.Range.ScrollingRange.SideMarginsEnabled = true;
             diagram.AxisX.Range.SideMarginsEnabled = true;
             diagram.AxisX.VisibleInPanesSerializable = "-1";
