@@ -404,13 +404,13 @@ namespace FdtFrameStub
 				// One operating hour per minute of simulation, so that the value visibly grows.
 				return ToBytes(COPERATINGHOURS + (long)(DateTime.Now - m_Start).TotalMinutes, 4);
 			}
-			// 0x4100/31: three echoes (distance mm, velocity m/s, amplitude), then a zero triple.
+			// 0x4100/31: three echoes (distance mm, velocity m/s, amplitude in dB), then a zero triple.
 			float[] echo = new float[30];
 			for (int i = 0; i < 3; i++)
 			{
 				echo[3 * i] = values[0] * (1 + 0.7f * i) + (float)(m_Random.NextDouble() * 10 - 5);
 				echo[3 * i + 1] = i == 0 ? values[1] / 10f : 0f;
-				echo[3 * i + 2] = values[3] / (1f + 2 * i) * (float)(0.95 + m_Random.NextDouble() * 0.1);
+				echo[3 * i + 2] = (28f - 8 * i) * (float)(0.95 + m_Random.NextDouble() * 0.1);
 			}
 			byte[] data = new byte[120];
 			for (int i = 0; i < echo.Length; i++)

@@ -298,7 +298,7 @@ namespace SELBERO.BaseUI.Container
 		protected virtual void OnLangIDChange(string strNewLangId)
 		{
 			Notify(s => true, enumVarAttribute.Label, enumVarAttribute.Units, enumVarAttribute.EnumItems, enumVarAttribute.EnumItemList);
-			ForEachManager2(this, manager => manager.OnLanguageIdChange(strNewLangId));
+			GenericControl.BaseDisplayControl.ForEachManager2(this, manager => manager.OnLanguageIdChange(strNewLangId));
 			UpdateStatusBar();
 		}
 
@@ -313,7 +313,7 @@ namespace SELBERO.BaseUI.Container
 			{
 				m_Connected = Bo.IsOnline;
 				Notify(s => true, enumVarAttribute.Value, enumVarAttribute.ItemValue, enumVarAttribute.Visibility);
-				ForEachManager2(this, manager => manager.OnConnectionStatusChange(m_Connected));
+				GenericControl.BaseDisplayControl.ForEachManager2(this, manager => manager.OnConnectionStatusChange(m_Connected));
 				UpdateStatusBar();
 			});
 		}
@@ -335,17 +335,6 @@ namespace SELBERO.BaseUI.Container
 			}
 		}
 
-		static void ForEachManager2(Control parent, Action<IBaseVariableManager2> action)
-		{
-			foreach (Control child in parent.Controls)
-			{
-				if (child is IBaseVariableManager2)
-				{
-					action((IBaseVariableManager2)child);
-				}
-				ForEachManager2(child, action);
-			}
-		}
 		#endregion
 
 		#region Values
