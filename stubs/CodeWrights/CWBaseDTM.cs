@@ -137,7 +137,7 @@ namespace CWGenericBase
 		}
 
 		/// <summary>Opens a key given with its hive name, e.g. HKEY_CLASSES_ROOT\CLSID\{...}.</summary>
-		public static RegistryKey OpenClassKey(string key, bool create)
+		static RegistryKey OpenClassKey(string key, bool create)
 		{
 			int split = key.IndexOf('\\');
 			string hive = key.Substring(0, split).ToUpperInvariant();
