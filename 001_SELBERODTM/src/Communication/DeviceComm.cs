@@ -55,6 +55,7 @@ namespace SELBERO.DTM.Communication
 		string m_DisconnectInvokeId;
 		bool m_DisconnectAfterQueue;
 		bool m_ReleaseAfterDisconnect;
+		bool m_WasOnline;
 		CWBaseXMLConverter m_Converter;
 		ConnectValidator m_Validator;
 		#endregion
@@ -185,6 +186,7 @@ namespace SELBERO.DTM.Communication
 		public void OnDisconnectResponse(string invokeId, string response)
 		{
 			bool release;
+			bool wasonline;
 			lock (m_Lock)
 			{
 				if (invokeId != m_DisconnectInvokeId || m_State != enumState.Disconnecting)
@@ -195,8 +197,13 @@ namespace SELBERO.DTM.Communication
 				CommunicationReference = null;
 				release = m_ReleaseAfterDisconnect;
 				m_ReleaseAfterDisconnect = false;
+				wasonline = m_WasOnline;
+				m_WasOnline = false;
 			}
-			BOModule.OnCommunicationReleased();
+			if (wasonline)
+			{
+				BOModule.OnCommunicationReleased();
+			}
 			if (release)
 			{
 				DTMModule.Events.OnPreparedToReleaseCommunication();
@@ -214,6 +221,7 @@ namespace SELBERO.DTM.Communication
 			if (success && m_State == enumState.Validating)
 			{
 				m_State = enumState.Online;
+				m_WasOnline = true;
 				BOModule.OnCommunicationConnected();
 			}
 			else if (m_State != enumState.Disconnecting && m_State != enumState.Offline)
