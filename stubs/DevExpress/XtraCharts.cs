@@ -369,6 +369,8 @@ namespace DevExpress.XtraCharts
 			m_X = argument.Ticks;
 			m_Y = values[0];
 		}
+
+		public double[] Values { get { return new[] { m_Y }; } }
 	}
 
 	public class Series : ChartElement, ISupportInitialize

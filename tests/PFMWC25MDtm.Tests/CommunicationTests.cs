@@ -160,6 +160,11 @@ namespace PFMWC25MDtm.Tests
 			Assert.Contains(bo.GetLangStringMsg("MsgDownloadError", "").Trim(), ErrorLine(frame));
 			Assert.Contains("0x4000", ErrorLine(frame));
 			Assert.Contains("SubIndex: 7", ErrorLine(frame));
+
+			// Started offline, the download waits for the connect read and keeps the sensor's COB-ID.
+			Assert.True(StartFrame().Download());
+			Assert.True(WaitFor(() => m_Sensor.WriteLog.Count(w => w.Item1 == 0x1800 && w.Item2 == 1) == 2));
+			Assert.Equal(0x190, SensorValue(0x1800, 1));
 		}
 
 		[Fact]

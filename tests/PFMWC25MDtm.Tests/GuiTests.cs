@@ -188,6 +188,9 @@ namespace PFMWC25MDtm.Tests
 			Pump(100);
 			Assert.Contains("Sensorinformation", Texts(configuration));
 			Assert.Contains("Seriennummer", Texts(configuration));
+			configuration.ShowDisplay("DisplaySensorConfigurationEvaluation");
+			Pump(100);
+			Assert.Contains("Mittelwert", All(configuration).OfType<ComboBox>().SelectMany(c => c.Items.Cast<string>()));
 			Assert.True(Frame.SetLanguage(1033));
 			Pump(100);
 			Assert.Contains("Configuration", tree.DisplayItemList.Select(i => i.Caption));

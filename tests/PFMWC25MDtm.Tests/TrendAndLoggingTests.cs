@@ -75,6 +75,11 @@ namespace PFMWC25MDtm.Tests
 			Pump(50);
 			Assert.False(Curve(trend, "Velocity").Visible);
 			Assert.Equal(0, Item(m_Gui.Frame, "VarTrendVelocity").ValueObject);
+			Series velocity = Curve(trend, "Velocity");
+			((CheckBox)Find(trend, "chkTrendVelocity")).Checked = true;
+			AxisRange velocityRange = ((SwiftPlotSeriesViewBase)velocity.View).AxisY.Range;
+			Assert.Equal(velocity.Points.Min(p => p.Values[0]), velocityRange.MinValue);
+			Assert.Equal(velocity.Points.Max(p => p.Values[0]), velocityRange.MaxValue);
 
 			AxisRange range = ((SwiftPlotSeriesViewBase)distance.View).AxisX.Range;
 			Assert.True(WaitFor(() => range.MaxValue is DateTime && (DateTime)range.MaxValue > DateTime.Now.AddSeconds(-1)));
@@ -134,6 +139,7 @@ namespace PFMWC25MDtm.Tests
 				Assert.IsType<ctrlLogSettings>(settings);
 				Assert.False(Find(settings, "ctrlVarTimeInterval").Visible);
 				All(Find(settings, "ctrlVarLogMode")).OfType<ComboBox>().Single().SelectedIndex = 1;
+				All(Find(settings, "ctrlVarLogDateMode")).OfType<ComboBox>().Single().SelectedIndex = 0;
 				Pump(50);
 				Assert.Equal(1, Item(m_Gui.Frame, "VarLogMode").ValueObject);
 				Assert.True(Find(settings, "ctrlVarTimeInterval").Visible);
@@ -141,6 +147,7 @@ namespace PFMWC25MDtm.Tests
 				Press(settings, button);
 				settings.FindForm().Close();
 				Assert.Equal(button == "btOK" ? 1 : 0, Item(m_Gui.Frame, "VarLogMode").ValueObject);
+				Assert.Equal(button == "btOK" ? 0 : 2, Item(m_Gui.Frame, "VarLogDateMode").ValueObject);
 			}
 		}
 

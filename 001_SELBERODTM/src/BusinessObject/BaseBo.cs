@@ -532,14 +532,8 @@ namespace SELBERO.DTM.BusinessObject
 				info.Type = TRANSACTION_TYPE.ONLINE_READ;
 				queue.Enqueue(info);
 			}
-			Action job = m_AfterConnect;
-			m_AfterConnect = null;
-			m_CompareBlock = job == null ? new TransactionBlock(TRANSACTION_TYPE.ONLINE_READ) : null;
-			CommModule.TransactionRequest(m_CompareBlock ?? new TransactionBlock(TRANSACTION_TYPE.ONLINE_READ), queue, this);
-			if (job != null)
-			{
-				job();
-			}
+			m_CompareBlock = new TransactionBlock(TRANSACTION_TYPE.ONLINE_READ);
+			CommModule.TransactionRequest(m_CompareBlock, queue, this);
 		}
 
 		internal void OnConnectFailed(string error)
@@ -551,6 +545,7 @@ namespace SELBERO.DTM.BusinessObject
 		/// <summary>The device is disconnected: stop the readers and reset the items.</summary>
 		internal void OnCommunicationReleased()
 		{
+			m_AfterConnect = null;
 			m_CyclicReaders.ForEach(reader => reader.Stop());
 			foreach (DataItem item in m_DataItemList.ToArray())
 			{
@@ -584,8 +579,17 @@ namespace SELBERO.DTM.BusinessObject
 		{
 			if (TBlock == m_CompareBlock && blockState == TBLOCK_STATE.FINISHED)
 			{
+				Action job = m_AfterConnect;
 				m_CompareBlock = null;
-				CompareWithDevice();
+				m_AfterConnect = null;
+				if (job != null)
+				{
+					job();
+				}
+				else
+				{
+					CompareWithDevice();
+				}
 			}
 		}
 

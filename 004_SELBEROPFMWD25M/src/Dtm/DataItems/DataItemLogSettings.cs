@@ -58,6 +58,7 @@ namespace SELBERO.PF.MWD25M.Dtm.DataItems
            m_SavedLogSettingList = new Dictionary<VAR, object>();
            m_SavedLogSettingList.Add(VAR.VarLogFilename, m_Bo.GetDataItem(VAR.VarLogFilename).ValueObject);
            m_SavedLogSettingList.Add(VAR.VarLogMode, m_Bo.GetDataItem(VAR.VarLogMode).ValueObject);
+           m_SavedLogSettingList.Add(VAR.VarLogDateMode, m_Bo.GetDataItem(VAR.VarLogDateMode).ValueObject);
            m_SavedLogSettingList.Add(VAR.VarLogTimeInterval, m_Bo.GetDataItem(VAR.VarLogTimeInterval).ValueObject);
            m_SavedLogSettingList.Add(VAR.VarLogBefore, m_Bo.GetDataItem(VAR.VarLogBefore).ValueObject);
            m_SavedLogSettingList.Add(VAR.VarLogAfter, m_Bo.GetDataItem(VAR.VarLogAfter).ValueObject);

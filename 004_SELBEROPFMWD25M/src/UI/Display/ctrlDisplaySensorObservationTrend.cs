@@ -551,9 +551,23 @@ namespace SELBERO.PF.MWD25M.UI.Display
             axisY.Visible = visible;
         }
 
+        /// <summary>
+        /// Fits the Y axis of a visible curve to the smallest and largest values of its points.
+        /// </summary>
         private void UpdateYAxis(string seriesname)
         {
-
+            DevExpress.XtraCharts.Series series = this.chartData.Series[seriesname];
+            double min = double.MaxValue;
+            double max = double.MinValue;
+            foreach (DevExpress.XtraCharts.SeriesPoint point in series.Points)
+            {
+                min = Math.Min(min, point.Values[0]);
+                max = Math.Max(max, point.Values[0]);
+            }
+            if (series.Visible && (min <= max))
+            {
+                ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)series.View).AxisY.Range.SetMinMaxValues(min, max);
+            }
         }
 
         /// <summary>
