@@ -106,10 +106,13 @@ namespace FSCanCommunication
                     }
                 }
 
-                // Clears any error from an earlier validation run, so a stale failure cannot
-                // reject this one.
+                // Clears any error and identity from an earlier validation run, so a stale result
+                // cannot decide this one.
                 m_CommError = COMMUNICATION_ERROR.NO_REASON;
                 m_ErrorInfo = "";
+                m_ReadVendorId = 0;
+                m_ReadProductCode = 0;
+                m_ReadRevisionId = 0;
             }
             return returnQueue;
         }

@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress WinForms chart control (DevExpress.XtraCharts.ChartControl): draws the
-// visible series as lines over the time axis and their value axes, with the ranges the axes hold.
+// visible series as lines over the time axis and their value axes, with the ranges the axes hold;
+// the mouse wheel zooms and dragging scrolls the time axis.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -26,6 +27,7 @@ namespace DevExpress.XtraCharts
 	public class ChartControl : Control, ISupportInitialize
 	{
 		private SwiftPlotDiagram m_Diagram;
+		private int m_DragX;
 
 		public ChartControl()
 		{
@@ -36,6 +38,9 @@ namespace DevExpress.XtraCharts
 			BackColor = Color.White;
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
 		}
+
+		public event ChartZoomEventHandler Zoom;
+		public event ChartScrollEventHandler Scroll;
 
 		public CrosshairOptions CrosshairOptions { get; private set; }
 		public Legend Legend { get; private set; }
@@ -72,6 +77,54 @@ namespace DevExpress.XtraCharts
 		{
 			Invalidate();
 		}
+
+		#region Zooming and scrolling
+
+		/// <summary>The wheel narrows (up) or widens (down) the shown time range around its middle.</summary>
+		protected override void OnMouseWheel(MouseEventArgs e)
+		{
+			base.OnMouseWheel(e);
+			double x0, x1;
+			if (m_Diagram != null && m_Diagram.EnableAxisXZooming && Limits(m_Diagram.AxisX.Range, null, out x0, out x1))
+			{
+				double half = (x1 - x0) / 2 * (e.Delta > 0 ? 0.8 : 1.25);
+				SetTimeRange((x0 + x1) / 2 - half, (x0 + x1) / 2 + half);
+				if (Zoom != null)
+				{
+					Zoom(this, new ChartZoomEventArgs());
+				}
+			}
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			m_DragX = e.X;
+		}
+
+		/// <summary>Dragging with the left button moves the shown time range with the pointer.</summary>
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			double x0, x1;
+			if (e.Button == MouseButtons.Left && e.X != m_DragX && m_Diagram != null && m_Diagram.EnableAxisXScrolling && Limits(m_Diagram.AxisX.Range, null, out x0, out x1))
+			{
+				double shift = (m_DragX - e.X) * (x1 - x0) / Math.Max(1, ClientSize.Width);
+				m_DragX = e.X;
+				SetTimeRange(x0 + shift, x1 + shift);
+				if (Scroll != null)
+				{
+					Scroll(this, new ChartScrollEventArgs());
+				}
+			}
+		}
+
+		private void SetTimeRange(double min, double max)
+		{
+			m_Diagram.AxisX.Range.SetMinMaxValues(new DateTime((long)min), new DateTime((long)max));
+		}
+
+		#endregion
 
 		#region Painting
 

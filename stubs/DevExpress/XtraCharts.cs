@@ -40,6 +40,10 @@ namespace DevExpress.XtraCharts
 	{
 	}
 
+	public delegate void ChartZoomEventHandler(object sender, ChartZoomEventArgs e);
+
+	public delegate void ChartScrollEventHandler(object sender, ChartScrollEventArgs e);
+
 	#endregion
 
 	#region Elements and collections

@@ -79,6 +79,7 @@ namespace PFMWC25MDtm.Tests
 				.Invoke(diagram, new object[] { Message.Create(IntPtr.Zero, 0x100, IntPtr.Zero, IntPtr.Zero), Keys.Right });
 			Assert.Equal((diagram.SelectedEchoInfoIndex + 1).ToString(), Shown(page, "ctrlEchoNumber"));
 			Assert.Equal(diagram.SelectedEchoInfo.Distance.ToString(), Shown(page, "ctrlEchoDistance"));
+			Assert.Equal(diagram.SelectedEchoInfo.Velocity.ToString(), Shown(page, "ctrlEchoVelocity"));
 
 			ExportImportDeviceData.AskFileName = save => m_File;
 			samples = diagram.EchoArrayList.Count;

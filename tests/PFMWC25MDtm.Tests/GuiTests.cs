@@ -119,6 +119,7 @@ namespace PFMWC25MDtm.Tests
 			Assert.Contains("1000", Texts(display));
 			Assert.DoesNotContain(Texts(configuration), text => text.Contains("#"));
 			Assert.Contains(Device, Texts(configuration));
+			Assert.False(configuration.ShowDisplay("NoSuchPage"));
 		}
 
 		[Fact]

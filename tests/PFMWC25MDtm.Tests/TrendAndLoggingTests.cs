@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraCharts;
 using SELBERO.BaseUI.GenericControl;
@@ -88,6 +89,10 @@ namespace PFMWC25MDtm.Tests
 			object stopped = range.MaxValue;
 			Pump(1200);
 			Assert.Equal(stopped, range.MaxValue);
+			((CheckBox)Find(trend, "chkFollowMode")).Checked = true;
+			typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(Find(trend, "chartData"), new object[] { new MouseEventArgs(MouseButtons.None, 0, 100, 100, 120) });
+			Assert.False(((CheckBox)Find(trend, "chkFollowMode")).Checked);
 
 			All(Find(trend, "ctrlVarMeasureCycle")).OfType<ComboBox>().Single().SelectedIndex = 4;
 			Pump(50);

@@ -63,9 +63,9 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
 
                     if (vo != null)
                     {
-                        // On read the bytes are swapped compared to the write: varbit0 to varbit7
-                        // come from the second byte and varbit8 to varbit15 from the first.
-                        vo.Value = ToolFunctions.GetBit(response[1], i);
+                        // As on write, varbit0 to varbit7 come from the first byte and varbit8 to
+                        // varbit15 from the second.
+                        vo.Value = ToolFunctions.GetBit(response[0], i);
                     }
                 }
 
@@ -75,7 +75,7 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
 
                     if (vo != null)
                     {
-                        vo.Value = ToolFunctions.GetBit(response[0], i);
+                        vo.Value = ToolFunctions.GetBit(response[1], i);
                     }
                 }
             }

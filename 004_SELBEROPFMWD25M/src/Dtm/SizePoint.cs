@@ -128,9 +128,9 @@ namespace SELBERO.PF.MWD25M.Dtm
             }
             set
             {
-                // The rectangle is rebuilt only when the point changes, centered on it with the
-                // current square width.
-                if (m_Point != value)
+                // The rectangle is built when the point changes or has none yet, centered on it
+                // with the current square width.
+                if (m_Point != value || m_SizeRect.IsEmpty)
                 {
                     m_Point = value;
                     m_SizeRect = new Rectangle(m_Point.X - m_HalfSquareWidth,

@@ -155,7 +155,7 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
                     // velocity suffix.
                     bool appendvelocity = true;
 
-                    if (distance > 0)
+                    if (distance >= 0)
                     {
                         switch (distance)
                         {
@@ -179,7 +179,7 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
                     }
                     else
                     {
-                        // A distance of 0 shows the item's default text and plots as 0. Because
+                        // Any other distance shows the item's default text and plots as 0. Because
                         // appendvelocity stays true here, the velocity is still appended in this
                         // case.
                         value = m_ItemDistanceText.DefaultValueOnline;

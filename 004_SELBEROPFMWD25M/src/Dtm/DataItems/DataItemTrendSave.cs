@@ -24,9 +24,9 @@ namespace SELBERO.PF.MWD25M.Dtm.DataItems
             base.OnUIItemChanged();
             ExportImportDeviceData expImp = new ExportImportDeviceData(m_Bo);
             expImp.CSVSeparator = ";";
-            expImp.ExportToFile(VAR.VarTrendData.ToString());
-            // The buffer is cleared even if the export failed, because the result is not checked.
-            m_Bo.GetDataItem<string>(VAR.VarTrendData).Value = "";
+            // The buffer is cleared only when the file was written.
+            if (expImp.ExportToFile(VAR.VarTrendData.ToString()))
+                m_Bo.GetDataItem<string>(VAR.VarTrendData).Value = "";
         }
     }
 }

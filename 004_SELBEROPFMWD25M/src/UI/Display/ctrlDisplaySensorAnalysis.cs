@@ -542,7 +542,7 @@ namespace SELBERO.PF.MWD25M.UI.Display
             {
                 // The index is zero-based and is shown one-based, so index 0 displays as "1".
                 this.ctrlEchoNumber.SetValue((this.ctrlEchoDiagramm.SelectedEchoInfoIndex+1).ToString());
-                this.ctrlEchoVelocity.SetValue(eic.EchoInfoCount.ToString());
+                this.ctrlEchoVelocity.SetValue(eic.Velocity.ToString());
                 this.ctrlEchoDistance.SetValue(eic.Distance.ToString());
                 this.ctrlEchoAmplitude.SetValue(eic.Amplitude.ToString());
             }

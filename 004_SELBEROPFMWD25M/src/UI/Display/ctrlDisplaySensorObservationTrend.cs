@@ -460,6 +460,8 @@ namespace SELBERO.PF.MWD25M.UI.Display
             this.chartData.SeriesTemplate.View = view5;
             this.chartData.Size = new Size(0x2dd, 0x107);
             this.chartData.TabIndex = 0;
+            this.chartData.Zoom += new DevExpress.XtraCharts.ChartZoomEventHandler(this.chartData_Zoom);
+            this.chartData.Scroll += new DevExpress.XtraCharts.ChartScrollEventHandler(this.chartData_Scroll);
             base.AutoScaleDimensions = new SizeF(96f, 96f);
             base.AutoScroll = true;
             base.Controls.Add(this.chartData);

@@ -18,14 +18,14 @@ namespace SELBERO.PF.BaseUi.Classes {
 			set {
 				BitPosValid(BitPos);
 				if (value) {
-					m_Bits = (m_Bits | 1 << BitPos % 8);
+					m_Bits = (m_Bits | 1 << BitPos);
 				} else {
-					m_Bits = (m_Bits & ~(1 << BitPos % 8));
+					m_Bits = (m_Bits & ~(1 << BitPos));
 				}
 			}
 			get {
 				BitPosValid(BitPos);
-				return (m_Bits & (1 << BitPos % 8)) != 0;
+				return (m_Bits & (1 << BitPos)) != 0;
 			}
 		}
 

@@ -25,8 +25,8 @@ namespace SELBERO.PF.BaseUi.Classes {
         }
 
         public static void FillRoundRectangle(Graphics graphics, Brush brush, float x, float y, float width, float height, float radius) {
-            var path = GetRoundedRect(new RectangleF(x, y, width, height), radius);
-            graphics.FillPath(brush, path);
+            using (var path = GetRoundedRect(new RectangleF(x, y, width, height), radius))
+                graphics.FillPath(brush, path);
         }
 
         public static void DrawRoundRectangle(Graphics graphics, Pen pen, int x, int y, int width, int height, int radius) {
@@ -39,8 +39,8 @@ namespace SELBERO.PF.BaseUi.Classes {
         }
 
         public static void DrawRoundRectangle(Graphics graphics, Pen pen, float x, float y, float width, float height, float radius) {
-            var path = GetRoundedRect(new RectangleF(x, y, width, height), radius);
-            graphics.DrawPath(pen, path);
+            using (var path = GetRoundedRect(new RectangleF(x, y, width, height), radius))
+                graphics.DrawPath(pen, path);
         }
 
         /// <summary>

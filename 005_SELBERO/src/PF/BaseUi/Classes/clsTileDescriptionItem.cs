@@ -114,7 +114,7 @@ namespace SELBERO.PF.BaseUi.Classes {
                                 string[] enumitempair = enumitem.Split('=');
                                 string displayvalue = "";
                                 for (int index = 1; index < enumitempair.Length; index++)
-                                    displayvalue = displayvalue + (displayvalue != "" ? "=" : "") + enumitempair[index];
+                                    displayvalue = displayvalue + (index > 1 ? "=" : "") + enumitempair[index];
                                 EnumItemList[enumitempair[0]] = displayvalue;
                             }
                             UpdateDisplayValue();

@@ -259,6 +259,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
             this.btDefault.Text = "#Default#";
             this.btDefault.ValueColor = System.Drawing.SystemColors.Control;
             this.btDefault.VariableName = "ButtonDefault";
+            this.btDefault.Click += new EventHandler(this.btDefault_Click);
             // 
             // btApply
             // 
@@ -868,6 +869,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
 
             clsDisplayItem ShowItem;
             var previousdisplay = m_CurrentDisplayItem;
+            var previousparent = m_ParentDisplayItem;
             if (childitem != null)
                 ShowItem = childitem;
             else
@@ -876,16 +878,20 @@ namespace SELBERO.PF.BaseUi.UI.Container
             m_CurrentDisplayItem = ShowItem;
 
             // The page is only rebuilt when it changes or when forced. Otherwise the result is
-            // true, and refresh and activation still run below.
+            // true when a page is shown, and refresh and activation still run below.
             if (ShowItem != previousdisplay || force)
             {
                 ResultVal = PrepareSetInvisible();
                 if (!ResultVal)
                 {
+                    // The shown page stays, so the tree goes back to its item.
+                    m_ParentDisplayItem = previousparent;
+                    m_CurrentDisplayItem = previousdisplay;
                     ctrlTreeControl.SetSelectedDisplay(GetDisplayName());
                 }
                 else
                 {
+                    ResultVal = false;
                     string helpcontextid = "";
                     string displayname = "";
                     string caption = "";
@@ -996,7 +1002,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
                                 NewCont.AutoScrollMinSize = NewCont.Size;
                                 NewCont.Dock = DockStyle.Fill;
                                 NewCont.Location = new System.Drawing.Point(0, 0);
-                                NewCont.Name = displayname;
+                                NewCont.Name = ShowItem.DisplayName;
                                 NewCont.Size = new System.Drawing.Size(664, 332);
                                 NewCont.TabIndex = 2;
                                 // Subscribed only when the page is first created. A cached page
@@ -1109,7 +1115,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
             }
             else
             {
-                ResultVal = true;
+                ResultVal = ShowItem != null;
             }
             if (ResultVal)
             {
@@ -1313,7 +1319,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
         {
             this.Controls.Add(ctrl);
             IBaseVariableManager ExtVar;
-            ExtVar = m_ExtendedFunctionControl;
+            ExtVar = ctrl;
             if (ExtVar != null)
             {
                 ExtVar.InitializeControl(this);
@@ -1687,6 +1693,11 @@ namespace SELBERO.PF.BaseUi.UI.Container
         private void btDiscard_Click(object sender, EventArgs e)
         {
             DiscardUnsavedChanges();
+        }
+
+        private void btDefault_Click(object sender, EventArgs e)
+        {
+            ResetToDefaults();
         }
 
         private void btMenu_Click(object sender, EventArgs e)

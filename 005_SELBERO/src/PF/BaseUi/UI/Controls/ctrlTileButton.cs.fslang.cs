@@ -37,6 +37,10 @@ namespace SELBERO.PF.BaseUi.UI.Controls
             {
                 components.Dispose();
             }
+            if (disposing && this.m_DisplayItem != null)
+            {
+                this.m_DisplayItem.ItemUpdated -= m_DlgtTileButtonItemUpdated;
+            }
             base.Dispose( disposing );
         }
 
@@ -74,6 +78,10 @@ namespace SELBERO.PF.BaseUi.UI.Controls
 		}
         public void Initialize(clsDisplayItem item)
         {
+            if (this.m_DisplayItem != null)
+            {
+                this.m_DisplayItem.ItemUpdated -= m_DlgtTileButtonItemUpdated;
+            }
             this.m_DisplayItem = item;
             // The tile repaints whenever the item reports an update. The item must not be null.
             item.ItemUpdated += m_DlgtTileButtonItemUpdated;
@@ -177,7 +185,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                                     // value is drawn to the right of that column on the first
                                     // line's row. Example: label "A\nB" with ColumnWidth 100 puts
                                     // the value at x 110 with width 183, and the next item starts
-                                    // two value lines lower.
+                                    // two value lines lower; without a label, one value line lower.
                                     if((tileDescriptionItem.LabelValueType & enumTileItemValueType.Label) != 0)
                                     {
                                         string[] labels = tileDescriptionItem.Label.Split(new char[]{'\n'});
@@ -191,7 +199,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                                     }
                                     System.Drawing.RectangleF rectF3 = new System.Drawing.RectangleF((float)(10 + x), caption_y,(float)(this.btShowDisplay.Left + this.btShowDisplay.Width -x), value_lineheight);
                                     graphics.DrawString(tileDescriptionItem.DisplayValue, valueFont, brush, rectF3, stringFormat);
-                                    caption_y += ctrValue_y;
+                                    caption_y += Math.Max(ctrValue_y, value_lineheight);
                                 }
                             }
                         } 
@@ -216,6 +224,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                         }
                     }
                 }
+                stringFormat.Dispose();
             }
 		}
 
