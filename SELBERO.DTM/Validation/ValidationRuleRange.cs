@@ -259,11 +259,11 @@ namespace SELBERO.DTM.Validation
                     }
                 }
 
-                double tmp = ToolFunctions.ToDouble(datavalue);
+                double number = ToolFunctions.ToDouble(datavalue);
 
                 // A zero input of any sign is replaced by the integer 0; when valid and a result
                 // format is set, it is then overwritten by the formatted string below.
-                if (tmp == 0.0)
+                if (number == 0.0)
                 {
                     datavalue = 0; // remove any problems with the sign or exponent of double value 0
                 }
@@ -275,7 +275,7 @@ namespace SELBERO.DTM.Validation
                         double min = (double)m_MinList[i];
                         double max = (double)m_MaxList[i];
 
-                        if ((tmp >= min) && (tmp <= max))
+                        if ((number >= min) && (number <= max))
                         {
                             valid = true;
                             break;
@@ -292,7 +292,7 @@ namespace SELBERO.DTM.Validation
                 {
                     // Clamping goes to the overall max or min, not to the nearest interval, so a
                     // value in a gap between intervals is set to the overall minimum.
-                    if (tmp > m_MaxValue)
+                    if (number > m_MaxValue)
                     {
                         datavalue = m_MaxValue; // set value to max if above max
                     }
@@ -304,7 +304,7 @@ namespace SELBERO.DTM.Validation
                 else if (string.IsNullOrEmpty(m_ResultFormat) == false)
                 {
                     // On success the value is passed back as a formatted string, not as a number.
-                    datavalue = tmp.ToString(m_ResultFormat);
+                    datavalue = number.ToString(m_ResultFormat);
                 }
             }
 
