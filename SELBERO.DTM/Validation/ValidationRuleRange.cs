@@ -84,15 +84,15 @@ namespace SELBERO.DTM.Validation
             {
                 if (element.Name == "RANGEENTRY")
                 {
-                    double? mintmp = null;
-                    double? maxtmp = null;
+                    double? min = null;
+                    double? max = null;
                     string vmin = "";
                     string vmax = "";
                     double minOffset = 0.0;
 
                     if (element.HasAttribute("Min"))
                     {
-                        mintmp = ToolFunctions.ToUltraDouble(element.GetAttribute("Min"));
+                        min = ToolFunctions.ToUltraDouble(element.GetAttribute("Min"));
                     }
 
                     if (element.HasAttribute("MinOffset"))
@@ -102,7 +102,7 @@ namespace SELBERO.DTM.Validation
 
                     if (element.HasAttribute("Max"))
                     {
-                        maxtmp = ToolFunctions.ToUltraDouble(element.GetAttribute("Max"));
+                        max = ToolFunctions.ToUltraDouble(element.GetAttribute("Max"));
                     }
 
                     if (element.HasAttribute("MinVariable"))
@@ -117,9 +117,9 @@ namespace SELBERO.DTM.Validation
 
                     // An entry without any bound is dropped, so an element with only MinOffset
                     // adds no interval.
-                    if (mintmp.HasValue || maxtmp.HasValue || !string.IsNullOrEmpty(vmin) || !string.IsNullOrEmpty(vmax))
+                    if (min.HasValue || max.HasValue || !string.IsNullOrEmpty(vmin) || !string.IsNullOrEmpty(vmax))
                     {
-                        m_RangeValueList.Add(new ValidationRuleRangeValue(mintmp, vmin, maxtmp, vmax, minOffset));
+                        m_RangeValueList.Add(new ValidationRuleRangeValue(min, vmin, max, vmax, minOffset));
                     }
                 }
             }
@@ -163,8 +163,8 @@ namespace SELBERO.DTM.Validation
 
                     foreach (ValidationRuleRangeValue rangeValue in m_RangeValueList)
                     {
-                        var mintmp = new System.Collections.Generic.List<double>();
-                        var maxtmp = new System.Collections.Generic.List<double>();
+                        var minbounds = new System.Collections.Generic.List<double>();
+                        var maxbounds = new System.Collections.Generic.List<double>();
 
                         if (string.IsNullOrEmpty(rangeValue.VarMin) == false)
                         {
@@ -176,14 +176,14 @@ namespace SELBERO.DTM.Validation
                                 // offset is added, e.g. variable 20, factor 0.5 and offset 1 give
                                 // a lower bound of 11. Fixed Min values get the offset but no
                                 // scaling.
-                                mintmp.Add((Convert.ToDouble(varvalue) * m_Factor) + rangeValue.MinOffset);
+                                minbounds.Add((Convert.ToDouble(varvalue) * m_Factor) + rangeValue.MinOffset);
                             }
 
                             changedlist = true;
                         }
                         else if (rangeValue.Min.HasValue)
                         {
-                            mintmp.Add(rangeValue.Min.Value + rangeValue.MinOffset);
+                            minbounds.Add(rangeValue.Min.Value + rangeValue.MinOffset);
                         }
 
                         if (string.IsNullOrEmpty(rangeValue.VarMax) == false)
@@ -194,32 +194,32 @@ namespace SELBERO.DTM.Validation
                             {
                                 // Unlike the lower bound, a variable-based upper bound gets no
                                 // offset.
-                                maxtmp.Add(Convert.ToDouble(varvalue) * m_Factor);
+                                maxbounds.Add(Convert.ToDouble(varvalue) * m_Factor);
                             }
                             
                             changedlist = true;
                         }
                         else if (rangeValue.Max.HasValue)
                         {
-                            maxtmp.Add(rangeValue.Max.Value);
+                            maxbounds.Add(rangeValue.Max.Value);
                         }
 
                         // A variable can return several values, each giving its own interval; a
                         // missing side takes the default, so a lower bound without an upper one
                         // gets a max of 0.0.
-                        for (int i = 0; i < Math.Max(mintmp.Count, maxtmp.Count); i++)
+                        for (int i = 0; i < Math.Max(minbounds.Count, maxbounds.Count); i++)
                         {
                             double min = CMAXVALUE;
                             double max = 0.0;
 
-                            if (i < mintmp.Count)
+                            if (i < minbounds.Count)
                             {
-                                min = mintmp[i];
+                                min = minbounds[i];
                             }
 
-                            if (i < maxtmp.Count)
+                            if (i < maxbounds.Count)
                             {
-                                max = maxtmp[i];
+                                max = maxbounds[i];
                             }
 
                             // An interval with an inverted or missing upper bound shrinks to one
