@@ -74,7 +74,7 @@ namespace SELBERO.DTM.Validation
             // Both attributes are needed; with only one of them the range check always runs.
             if (baseelement.HasAttribute("RangeValidVariable") && baseelement.HasAttribute("RangeValidVariableValue"))
             {
-                m_RangeValidItem = ((BaseBo)dtm.BOModule).GetDataItem(baseelement.GetAttribute("RangeValidVariable"));
+                m_RangeValidItem = m_Bo.GetDataItem(baseelement.GetAttribute("RangeValidVariable"));
                 m_RangeValidVariableValue = baseelement.GetAttribute("RangeValidVariableValue");
             }
 
