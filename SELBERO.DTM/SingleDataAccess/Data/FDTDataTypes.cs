@@ -76,7 +76,7 @@ namespace SELBERO.DTM.SingleDataAccess.Data
         {
             // Variant and its data elements are written in the data types namespace.
             xw.WriteStartElement("Variant", CNS_DATATYPES); // Errata 1.3 namespace different
-            xw.WriteAttributeString("dataType", ItemInfo.DataType.ToString().Substring("Type_".Length));
+            xw.WriteAttributeString("dataType", ItemInfo.DataType.ToString().Substring(CTYPE_PREFIX.Length));
             switch (DataObject.DataType)
             {
             case DATATYPES.FDT_TYPE_LONGLONG:
