@@ -127,7 +127,7 @@ namespace SELBERO.DTM.Printing
         public override string GetPrintXml(CWBaseDTM dtm)
 		{
 			string		result = "";
-            PrintBase tmp		= null;
+            PrintBase subnode		= null;
             bool validity           = true;
 
             // A menu with an unknown variable id (0) or no object counts as valid and is printed.
@@ -148,8 +148,8 @@ namespace SELBERO.DTM.Printing
 
                 for (int i = 0; i < SubNodes.Count; i++)
                 {
-                    tmp = SubNodes[i] as PrintBase;
-                    result += tmp.GetPrintXml(dtm);
+                    subnode = SubNodes[i] as PrintBase;
+                    result += subnode.GetPrintXml(dtm);
                 }
 
                 result += "</DocumentVariables>";
@@ -183,7 +183,7 @@ namespace SELBERO.DTM.Printing
         public override string GetPrintXml(CWBaseDTM dtm)
 		{
 			string		result = "";
-            PrintBase tmp		= null;
+            PrintBase subnode		= null;
 
 			// Attribute values are escaped because device names and vendor strings can contain
 			// quotes or ampersands.
@@ -205,8 +205,8 @@ namespace SELBERO.DTM.Printing
 
 			for (int i = 0; i < SubNodes.Count; i++)
             {
-                tmp = SubNodes[i] as PrintBase;
-                result += tmp.GetPrintXml(dtm);
+                subnode = SubNodes[i] as PrintBase;
+                result += subnode.GetPrintXml(dtm);
 			}
 
 			result += "</DocumentVariables>";
