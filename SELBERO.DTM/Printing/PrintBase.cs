@@ -182,12 +182,11 @@ namespace SELBERO.DTM.Printing
 
         public override string GetPrintXml(CWBaseDTM dtm)
 		{
-			string		result = "";
             PrintBase subnode		= null;
 
 			// Attribute values are escaped because device names and vendor strings can contain
 			// quotes or ampersands.
-			result = "<?xml version=\"1.0\"?><FDT xmlns=\"x-schema:DTMDocumentationSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\" xmlns:dtmi=\"x-schema:DTMInformationSchema.xml\" title=\"" + BaseFunctions.XmlEscapeString(dtm.DtmDeviceName) + "\">";
+			string result = "<?xml version=\"1.0\"?><FDT xmlns=\"x-schema:DTMDocumentationSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\" xmlns:dtmi=\"x-schema:DTMInformationSchema.xml\" title=\"" + BaseFunctions.XmlEscapeString(dtm.DtmDeviceName) + "\">";
 			result += "<fdt:VersionInformation name=\"" + BaseFunctions.XmlEscapeString(dtm.DtmDeviceName) + "\" ";
 
             // Without parameter data the version element holds only the name.
@@ -245,10 +244,9 @@ namespace SELBERO.DTM.Printing
         public override string GetPrintXml(CWBaseDTM dtm)
 		{
 			string		    result = "";
-            int id          = 0;
 
             // An unknown variable (id 0) produces no output.
-            id = dtm.BOModule.GetIdByName(Dataset, VariableId);
+            int id = dtm.BOModule.GetIdByName(Dataset, VariableId);
             if (id != 0)
             {
                 CWGenericDataType variable = dtm.BOModule.GetObject(Dataset, id);
