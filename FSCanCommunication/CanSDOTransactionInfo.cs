@@ -130,19 +130,19 @@ namespace FSCanCommunication
 
         private byte[] m_DataRequest = null;
 
-        public static CanSDODownloadTransactionInfo MakeTransaction(string commref, UInt16 readindex, byte readsubindex, byte[] datarequest)
+        public static CanSDODownloadTransactionInfo MakeTransaction(string commref, UInt16 index, byte subindex, byte[] datarequest)
         {
-            return new CanSDODownloadTransactionInfo(commref, readindex, readsubindex, datarequest);
+            return new CanSDODownloadTransactionInfo(commref, index, subindex, datarequest);
         }
 
         /// <summary>
         /// The string is sent as UTF-8 bytes with no terminator, for example "AB" becomes 41 42. A
         /// null string makes GetBytes throw.
         /// </summary>
-        public static CanSDODownloadTransactionInfo MakeTransaction(string commref, UInt16 readindex, byte readsubindex, string datarequest)
+        public static CanSDODownloadTransactionInfo MakeTransaction(string commref, UInt16 index, byte subindex, string datarequest)
         {
             UTF8Encoding enc = new UTF8Encoding();
-            return new CanSDODownloadTransactionInfo(commref, readindex, readsubindex, enc.GetBytes(datarequest));
+            return new CanSDODownloadTransactionInfo(commref, index, subindex, enc.GetBytes(datarequest));
         }
 
         private CanSDODownloadTransactionInfo(string commref, UInt16 index, byte subindex, byte[] writerequest)
