@@ -50,7 +50,7 @@ namespace FSCanCommunication
         {
             // Fixed protocol identifier returned for every instance, whatever system tag it was
             // built with.
-            return "5ACF9421-8950-4d76-845D-0DBA019A4944";
+            return CanConsts.CPROTID_CAN;
         }
 
         /// <summary>
