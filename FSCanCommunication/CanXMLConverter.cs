@@ -98,10 +98,9 @@ namespace FSCanCommunication
             if (xmlseeker != null)
             {
                 // NodeId                
-                XmlElement xmlElement = null;
                 // A missing ConnectRequest element, a missing nodeID attribute or a value outside
                 // 0 to 255 all fall back to node ID 0 without reporting an error.
-                xmlElement = xmlseeker.SelectSingleNode("//x:FDT/x:ConnectRequest") as XmlElement;
+                XmlElement xmlElement = xmlseeker.SelectSingleNode("//x:FDT/x:ConnectRequest") as XmlElement;
                 if (xmlElement != null)
                 {
                     if (xmlElement.HasAttribute("nodeID"))
@@ -131,10 +130,8 @@ namespace FSCanCommunication
         /// <returns></returns>
         public override string ConvertConnectResponse(bool bResult, BaseConnectInfo CInfo)
         {
-            string strBuffer = "";
-
             // Create the Connect response
-            strBuffer = CXML_START;
+            string strBuffer = CXML_START;
             // A null connect info is answered with the same noConnection error as a false result.
             if (CInfo != null && bResult)
             {
@@ -160,10 +157,8 @@ namespace FSCanCommunication
         /// <returns></returns>
         public override string ConvertDisconnectResponse(bool bResult, BaseConnectInfo CInfo)
         {
-            string strBuffer = "";
-
             // Create the Disconnect response
-            strBuffer = CXML_START;
+            string strBuffer = CXML_START;
             if (CInfo != null && bResult)
             {
                 // The reference echoed here is the one held in CInfo, not a value read from the
@@ -446,14 +441,12 @@ namespace FSCanCommunication
         public override string GetCommRefInTransaction(string strXMLTransactionDoc)
         {
             string strCommRef = "";
-            XmlSeeker xmlseeker = null;
-            XmlNode nodeCommRef = null;
             // Unlike the other parsers, this constructor call is not guarded, so a malformed
             // document throws to the caller.
-            xmlseeker = new XmlSeeker(strXMLTransactionDoc);
+            XmlSeeker xmlseeker = new XmlSeeker(strXMLTransactionDoc);
 
             // SDOUploadRequest
-            nodeCommRef = xmlseeker.SelectSingleNode("//x:FDT/x:SDOUploadRequest/@communicationReference");
+            XmlNode nodeCommRef = xmlseeker.SelectSingleNode("//x:FDT/x:SDOUploadRequest/@communicationReference");
             // Only SDO upload and download requests are checked; any other request type yields an
             // empty reference.
             if (nodeCommRef == null)
@@ -489,11 +482,9 @@ namespace FSCanCommunication
             }
             if (xmlseeker != null)
             {
-                XmlElement xmlElement = null;
-
                 // The first matching element in this order decides the request type, so a document
                 // holding several requests is read as the earliest one in the chain.
-                xmlElement = xmlseeker.SelectSingleNode("//x:FDT/x:SDOUploadRequest") as XmlElement;
+                XmlElement xmlElement = xmlseeker.SelectSingleNode("//x:FDT/x:SDOUploadRequest") as XmlElement;
                 if (xmlElement != null)
                 {
                     cantype = enumCanRequesType.SDORead;
