@@ -14,6 +14,7 @@ using SELBERO.DTM.Workflow;
 using SELBERO.DTM.DeviceDescription;
 using SELBERO.PROTOCOL.CAN.Communication;
 using SELBERO.PROTOCOL.CAN.DeviceDescription;
+using SELBERO.PROTOCOL.CAN.General;
 using SELBERO.DTM.DataItems;
 using SELBERO.DTM;
 
@@ -158,14 +159,14 @@ namespace SELBERO.PROTOCOL.CAN.BusinessObject
                                 switch (TBlock.Type)
                                 {
                                     case TRANSACTION_TYPE.DOWNLOAD:
-                                        errormsg = "MsgDownloadError";
+                                        errormsg = GeneralConsts.CMSG_DOWNLOADERROR;
                                         break;
                                     case TRANSACTION_TYPE.UPLOAD:
-                                        errormsg = "MsgUploadError";
+                                        errormsg = GeneralConsts.CMSG_UPLOADERROR;
                                         break;
                                     // Other block types are single value writes.
                                     default:
-                                        errormsg = "MsgWriteValueError";
+                                        errormsg = GeneralConsts.CMSG_WRITEVALUEERROR;
                                         break;
                                 }
 
