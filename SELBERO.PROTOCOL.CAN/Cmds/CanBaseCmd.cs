@@ -49,7 +49,7 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
             else if (info is CanPDOTransactionInfo)
             {
                 // Every PDO transaction shares the single key "PDO".
-                key = "PDO";
+                key = CanCmdProcessData.CPDOCMDHASHKEY;
             }
             return key;
         }
