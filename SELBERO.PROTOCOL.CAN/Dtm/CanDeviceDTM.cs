@@ -2,6 +2,7 @@ using Jigfdt.Fdt100;
 using System;
 using System.Runtime.InteropServices;
 using CWGenericBase;
+using FSCanCommunication;
 using SELBERO.PROTOCOL.CAN.Communication;
 
 namespace SELBERO.PROTOCOL.CAN.Dtm
@@ -90,7 +91,7 @@ namespace SELBERO.PROTOCOL.CAN.Dtm
 
             #region CAN协议（1.0版本）
             //网络类型
-            if (string.Compare(protocolId, "9A8863B0-AF3D-4107-A21E-93344CC6C6B0", true) == 0)
+            if (string.Compare(protocolId, CanConsts.CPROTID_PFCAN, true) == 0)
             {
                 subret = @"<?xml version=""1.0"" ?>
 <FDT xmlns=""x-schema:FDTPFCANopenDeviceTypeIdentSchema.xml"" xmlns:canident=""x-schema:FDTPFCANopenIdentSchema.xml"" xmlns:fdt=""x-schema:FDTDataTypesSchema.xml"">
@@ -128,7 +129,7 @@ namespace SELBERO.PROTOCOL.CAN.Dtm
             #endregion
 
             #region CAN协议2.0版本
-            else if (protocolId == "5ACF9421-8950-4d76-845D-0DBA019A4944")
+            else if (protocolId == CanConsts.CPROTID_CAN)
             {
                 subret = @"<?xml version=""1.0"" ?>
 <FDT xmlns=""x-schema:FDTCANopenDeviceTypeIdentSchema.xml"" xmlns:canident=""x-schema:FDTCANopenIdentSchema.xml"" xmlns:fdt=""x-schema:FDTDataTypesSchema.xml"">
