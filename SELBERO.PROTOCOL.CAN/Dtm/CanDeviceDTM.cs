@@ -173,8 +173,8 @@ namespace SELBERO.PROTOCOL.CAN.Dtm
         {
             bool rtvalue = base.HandleIDtmParameter_SetParameters(parameterPath, FdtXmlDocument);
 
-            var var = BOModule.GetExtensionVar(SELBERO.DTM.BusinessObject.enumExtensionVariable.Can_CanNodeID) as DTM.DataItems.DataItem<string>;
-            if(var != null)
+            var nodeidvar = BOModule.GetExtensionVar(SELBERO.DTM.BusinessObject.enumExtensionVariable.Can_CanNodeID) as DTM.DataItems.DataItem<string>;
+            if(nodeidvar != null)
             {
                 try
                 {
@@ -183,7 +183,7 @@ namespace SELBERO.PROTOCOL.CAN.Dtm
                     var node = xmldoc.SelectSingleNode("//x:FDT/x:DtmDevice/x:BusInformation/x:UserDefinedBus/cop:DeviceList/cop:NetworkManagement") as System.Xml.XmlElement;
                     if (node != null)
                     {
-                        var.Value = DTM.General.XmlFdtDocument.GetAttributeValue(node, "canNodeID", "");
+                        nodeidvar.Value = DTM.General.XmlFdtDocument.GetAttributeValue(node, "canNodeID", "");
                     }
                 }
                 catch(Exception)
