@@ -41,7 +41,7 @@ namespace SELBERO.PROTOCOL.CAN.Dtm
                 nodeid = nodeidvar.ValueString;
             // The baud-rate list and the network-management flags are fixed for every device of
             // this type.
-            var getUserDefinedBusAddressInfo = @"<cop:DeviceList xmlns:cop=""x-schema:FDTCANopenParameterSchema.xml"">
+            return @"<cop:DeviceList xmlns:cop=""x-schema:FDTCANopenParameterSchema.xml"">
  <cop:NetworkManagement canNodeID=""" + nodeid + @""" bootUpSlave=""1"" dynamicChannels=""0"" groupMessaging=""0"" lssSupported=""0"" sdoRequestingDevice=""0"" selfStartingDevice=""0"">
   <cop:SupportedBaudRates>
    <cop:BaudRate baudRateValue=""10Kbps""/>
@@ -58,7 +58,6 @@ namespace SELBERO.PROTOCOL.CAN.Dtm
  </cop:Device>
 </cop:DeviceList>
 ";
-            return getUserDefinedBusAddressInfo;
         }
 
         /// <summary>
