@@ -304,7 +304,7 @@ namespace SELBERO.PROTOCOL.CAN.BusinessObject
                     {
                         // The value is read from the given dataset; true means the request was
                         // handed to the bus, not that the device accepted it.
-                        ret = ((CanDeviceComm)CommModule).TransactionRequest(( TransactionInfo)cmd.GetWriteTransaction(CommModule.CommunicationReference,dataset,objectid),this);
+                        ret = ((CanDeviceComm)CommModule).TransactionRequest(cmd.GetWriteTransaction(CommModule.CommunicationReference,dataset,objectid),this);
                         
                     }
                 }
