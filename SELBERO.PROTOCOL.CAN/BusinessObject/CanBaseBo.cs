@@ -129,19 +129,19 @@ namespace SELBERO.PROTOCOL.CAN.BusinessObject
 
             // Blocks that are neither upload nor download still get error reporting when their
             // base block type is DOWNLOAD.
-            bool checkDownloadError = (TBlock.Type == TRANSACTION_TYPE.DOWNLOAD ||
+            bool checkUpDownloadError = (TBlock.Type == TRANSACTION_TYPE.DOWNLOAD ||
                                        TBlock.Type == TRANSACTION_TYPE.UPLOAD);
 
-            if (!checkDownloadError)
+            if (!checkUpDownloadError)
             {
                 BaseTransactionBlock btb = TBlock as BaseTransactionBlock;
                 if (btb != null && btb.BlockType == enumBaseBlockType.DOWNLOAD)
                 {
-                    checkDownloadError = true;
+                    checkUpDownloadError = true;
                 }
             }
 
-            if (checkDownloadError)
+            if (checkUpDownloadError)
             {
                 switch (blockState)
                 {
