@@ -22,10 +22,8 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
 
         protected override byte[] GetCmdData()
         {
-            byte[] data = null;
+            byte[] data = new byte[1];
             CWGenericDataType vo = null;
-
-            data = new byte[1];
 
             // Bits with no data item stay 0 in the written byte.
             for (byte i = 0; i < 8; i++)

@@ -20,10 +20,8 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
 
         protected override byte[] GetCmdData()
         {
-            byte[] data = null;
+            byte[] data = new byte[2];
             CWGenericDataType vo = null;
-
-            data = new byte[2];
 
             // Bits with no data item stay 0 in the written bytes.
             for (byte i = 0; i < 8; i++)

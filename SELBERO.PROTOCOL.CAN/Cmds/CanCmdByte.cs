@@ -37,8 +37,7 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
 
         protected override byte[] GetCmdData()
         {
-            byte[] data = null;
-            data = new byte[sizeof(byte) * 1];
+            byte[] data = new byte[sizeof(byte) * 1];
 
             // A constant command always sends its fixed byte and never reads the data item.
             if (!m_Value.HasValue)
@@ -63,9 +62,7 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
             // dropped.
             if (!m_Value.HasValue && response != null && response.Length >= sizeof(byte) * 1)
             {
-                CWGenericDataType vo = null;
-
-                vo = GetObject(0);
+                CWGenericDataType vo = GetObject(0);
                 if (vo != null)
                 {
                     vo.Value = response[0];

@@ -44,11 +44,8 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
         /// </summary>
         protected override byte[] GetCmdData()
         {
-            byte[] wdata = null;
-            CWGenericDataType vardata = null;
-
-            wdata = new byte[4];
-            vardata = GetObject(0);
+            byte[] wdata = new byte[4];
+            CWGenericDataType vardata = GetObject(0);
 
             if (vardata != null)
             {
@@ -67,8 +64,7 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
             bool rtvalue = false;
             if (response != null && response.Length >= 4)
             {
-                CWGenericDataType vardata = null;
-                vardata = GetObject(0);
+                CWGenericDataType vardata = GetObject(0);
                 if (vardata != null)
                 {
                     // Bit 31 is masked off before decoding. With a nonzero offset, only values in

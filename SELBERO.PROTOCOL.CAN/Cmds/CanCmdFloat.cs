@@ -35,11 +35,8 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
         /// </summary>
         protected override byte[] GetCmdData()
         {
-            byte[] wdata = null;
-            CWGenericDataType vardata = null;
-
-            wdata = new byte[4];
-            vardata = GetObject(0);
+            byte[] wdata = new byte[4];
+            CWGenericDataType vardata = GetObject(0);
 
             if (vardata != null)
             {
@@ -57,8 +54,7 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
             bool rtvalue = false;
             if (response != null && response.Length >= 4)
             {
-                CWGenericDataType vardata = null;
-                vardata = GetObject(0);
+                CWGenericDataType vardata = GetObject(0);
                 if (vardata != null)
                 {
                     // Stored as text formatted with the current culture.

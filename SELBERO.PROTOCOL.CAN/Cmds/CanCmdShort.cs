@@ -32,11 +32,8 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
 
         protected override byte[] GetCmdData()
         {
-            byte[] wdata = null;
-            CWGenericDataType vardata = null;
-
-            wdata = new byte[2];
-            vardata = GetObject(0);
+            byte[] wdata = new byte[2];
+            CWGenericDataType vardata = GetObject(0);
 
             if (vardata != null)
             {
@@ -55,8 +52,7 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
             bool rtvalue = false;
             if (response != null && response.Length >= 2)
             {
-                CWGenericDataType vardata = null;
-                vardata = GetObject(0);
+                CWGenericDataType vardata = GetObject(0);
                 if (vardata != null)
                 {
                     // Sign-extended: FF FF reads as -1.

@@ -63,9 +63,7 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
         protected override byte[] GetCmdData()
         {
             byte[] data = null;
-            CWGenericDataType vo = null;
-
-            vo = GetObject(0);
+            CWGenericDataType vo = GetObject(0);
 
             if (vo != null)
             {
@@ -101,9 +99,7 @@ namespace SELBERO.PROTOCOL.CAN.Cmds
 
             if (response != null)
             {
-                CWGenericDataType vo = null;
-
-                vo = GetObject(0);
+                CWGenericDataType vo = GetObject(0);
                 if (vo != null)
                 {
                     // convert the first register
