@@ -200,8 +200,7 @@ namespace SELBERO.PROTOCOL.CAN.BusinessObject
             // An empty key, from an unknown transaction type, drops the response.
             if (hashkey != "")
             {
-                BaseCmd cmd = null;
-                cmd = GetCmd(hashkey);
+                BaseCmd cmd = GetCmd(hashkey);
                 if (cmd == null)
                 {
                     hashkey = CanBaseCmd.GetHashKey(TInfo);
