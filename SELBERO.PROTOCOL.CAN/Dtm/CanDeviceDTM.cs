@@ -98,11 +98,10 @@ namespace SELBERO.PROTOCOL.CAN.Dtm
 ";
 
                 var xmlseeker = new XmlSeeker(request);
-                System.Xml.XmlNode vernode = null;
 
                 // If the version name is missing or matches no descriptor, the document is still
                 // closed properly, with an empty DeviceIdentifications list.
-                vernode = xmlseeker.SelectSingleNode("//x:FDT/fdt:DtmDeviceType/fdt:VersionInformation/@name");
+                System.Xml.XmlNode vernode = xmlseeker.SelectSingleNode("//x:FDT/fdt:DtmDeviceType/fdt:VersionInformation/@name");
                 if (vernode != null)
                 {
                     //设备描述
@@ -136,9 +135,8 @@ namespace SELBERO.PROTOCOL.CAN.Dtm
 ";
 
                 var xmlseeker = new XmlSeeker(request);
-                System.Xml.XmlNode vernode = null;
 
-                vernode = xmlseeker.SelectSingleNode("//x:FDT/fdt:DtmDeviceType/fdt:VersionInformation/@name");
+                System.Xml.XmlNode vernode = xmlseeker.SelectSingleNode("//x:FDT/fdt:DtmDeviceType/fdt:VersionInformation/@name");
                 if (vernode != null)
                 {
                     //设备描述
