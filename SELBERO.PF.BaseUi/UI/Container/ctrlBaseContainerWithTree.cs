@@ -742,7 +742,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
                 else if (panelDisplay.Controls[0] is ctrlTabViewContainer)
                     AsCont = ((ctrlTabViewContainer)panelDisplay.Controls[0]).SelectedControl;
                 else
-                    AsCont = (ctrlBaseDisplayControl)(panelDisplay.Controls[0] as ctrlBaseDisplayControl);
+                    AsCont = panelDisplay.Controls[0] as ctrlBaseDisplayControl;
                 if (AsCont != null)
                     ResultVal = AsCont.PrepareSetInvisible();
             }
