@@ -177,7 +177,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
             btMenu1.Click += new EventHandler(btMenu_Click);
             btMenu2.Click += new EventHandler(btMenu_Click);
             m_TreeExpandedWidth = panelLeft.Width;
-            // Kept in a field so that the subscription at 986 and the removal at 868 use the same
+            // Kept in a field so that the subscription and the removal in ShowDisplay use the same
             // delegate.
             m_DisplaySelectedCallback = new EventHandler<DisplaySelectedEventArgs>(ctrlTileButtonContainer_DisplaySelected);
         }
@@ -900,7 +900,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
                     panelDisplay.SuspendLayout();
                     // Only tile and tab containers are disposed here. Plain display pages are
                     // removed but kept alive, because they are cached in their item's
-                    // DisplayControl and added back later at 945; disposing them would break that
+                    // DisplayControl and added back later; disposing them would break that
                     // reuse.
                     while (panelDisplay.Controls.Count > 0)
                     {
@@ -1006,7 +1006,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
                                 NewCont.Size = new System.Drawing.Size(664, 332);
                                 NewCont.TabIndex = 2;
                                 // Subscribed only when the page is first created. A cached page
-                                // reused at 945 must not be subscribed again, or every change
+                                // reused below must not be subscribed again, or every change
                                 // would be reported twice.
                                 NewCont.OnChanged += new SELBERO.BaseUI.DelegateOnChanged(this.OnDisplayChanged);
                             }
