@@ -154,9 +154,9 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                         valueFont = new Font(this.Font.FontFamily, 8f, FontStyle.Regular);
                         brush = new SolidBrush( this.m_ForeColor );
                         System.Drawing.SizeF sizeCaption = graphics.MeasureString("X", captionFont);
-                        float line_height = sizeCaption.Height + 0f;
+                        float line_height = sizeCaption.Height;
                         sizeCaption = graphics.MeasureString("X", valueFont);
-                        float value_lineheight = sizeCaption.Height + 0f;
+                        float value_lineheight = sizeCaption.Height;
                         // Description lines start directly under the caption band.
                         float caption_y = boundingRectangle.Height;
                         int ctr = 0;
@@ -172,7 +172,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                                         caption_y += 15f;
                                     // Width is the arrow button's right edge, which is 283 at the
                                     // designed size.
-                                    RectangleF rectF = new RectangleF(10f, caption_y,(float)(this.btShowDisplay.Left + this.btShowDisplay.Width), line_height);
+                                    RectangleF rectF = new RectangleF(10f, caption_y,this.btShowDisplay.Left + this.btShowDisplay.Width, line_height);
                                     graphics.DrawString(tileDescriptionItem.Label, captionFont, brush, rectF, stringFormat);
                                     caption_y += line_height;
                                     ctr++;
@@ -191,13 +191,13 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                                         string[] labels = tileDescriptionItem.Label.Split(new char[]{'\n'});
                                         foreach(string oneLabel in labels)
                                         {
-                                            System.Drawing.RectangleF rectF2 = new System.Drawing.RectangleF(10f,(float)(caption_y + ctrValue_y), (float)(tileDescriptionItem.ColumnWidth), (float)value_lineheight);
+                                            System.Drawing.RectangleF rectF2 = new System.Drawing.RectangleF(10f,caption_y + ctrValue_y, tileDescriptionItem.ColumnWidth, value_lineheight);
                                             graphics.DrawString(oneLabel, valueFont, brush, rectF2, stringFormat);
                                             ctrValue_y += value_lineheight;
                                         }
                                         x += tileDescriptionItem.ColumnWidth;
                                     }
-                                    System.Drawing.RectangleF rectF3 = new System.Drawing.RectangleF((float)(10 + x), caption_y,(float)(this.btShowDisplay.Left + this.btShowDisplay.Width -x), value_lineheight);
+                                    System.Drawing.RectangleF rectF3 = new System.Drawing.RectangleF(10 + x, caption_y,this.btShowDisplay.Left + this.btShowDisplay.Width -x, value_lineheight);
                                     graphics.DrawString(tileDescriptionItem.DisplayValue, valueFont, brush, rectF3, stringFormat);
                                     caption_y += Math.Max(ctrValue_y, value_lineheight);
                                 }
