@@ -121,7 +121,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                     }
                     this.m_CtrlList.Clear();
                     //add buttons and bring to front
-                    int firstWith = 320;
+                    int buttonWidth = 320;
                     foreach(SELBERO.BaseUI.Classes.EnumItem enumItem in item.EnumItemList)
                     {
                         ctrlSelectionButton ctrlSelectionButton = new ctrlSelectionButton();
@@ -129,10 +129,10 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                         ctrlSelectionButton.Text = enumItem.Text;
                         ctrlSelectionButton.Dock = DockStyle.Left;
                         ctrlSelectionButton.Visible = true;  
-                        ctrlSelectionButton.Width = firstWith; 
+                        ctrlSelectionButton.Width = buttonWidth; 
                         ctrlSelectionButton.BackColor = this.BackColor;
                         ctrlSelectionButton.CheckChanged += this.m_DlgtCheckedChanged;
-                        firstWith = 300;
+                        buttonWidth = 300;
                         if(ctrlSelectionButton.Id == this.m_Value)
                         {
                             ctrlSelectionButton.Checked = true;
