@@ -91,9 +91,9 @@ namespace SELBERO.PF.BaseUi.UI.Controls
         /// Only ForeColor and BackColor change here. The description lines are drawn with
         /// m_ForeColor, so they do not follow the highlight.
         /// </summary>
-        private void SetHighlight(bool flag)
+        private void SetHighlight(bool highlight)
         {
-            if(flag)
+            if(highlight)
             {
                 base.ForeColor = UiConsts.CCOLOR_HIGHLIGHTTEXTCOLOR;
                 base.BackColor = UiConsts.CCOLOR_HIGHLIGHTBACKCOLOR;
