@@ -143,13 +143,13 @@ namespace SELBERO.PF.MWD25M.Dtm
 			Tracer.TraceIn();
 
 			//Add all dtmfunctions
-			this.AddFunction(new UIStandardFunction(100,
-				"PFMWC25MDtm.ConfigurationControl",
+			this.AddFunction(new UIStandardFunction(DtmConsts.CFUNCID_CONFIGURATION,
+				DtmConsts.CGUI_PROGID_CONFIGURATION,
 				enumUIStandardType.DialogOrView) { PrintVariable = VAR.ControlParameter });
-			this.AddFunction(new UIUserFunction(300, "PFMWC25MDtm.AboutControl", VAR.LabelAbout));
-			AddFunction(new UIUserFunction(500, "PFMWC25MDtm.ConnectDataValidation", VAR.Invalid) { IsVisible = false, FunctionType = enumFunctionType.ValidateFunction });
-			AddFunction(new UIUserFunction(400, "PFMWC25MDtm.LogSettingsControl", VAR.DisplayLogSettings) { IsVisible = false });
-			AddFunction(new ActionShowHelp(190, this, VAR.LabelHelp, VAR.VarHelpFile));
+			this.AddFunction(new UIUserFunction(DtmConsts.CFUNCID_ABOUT, DtmConsts.CGUI_PROGID_ABOUT, VAR.LabelAbout));
+			AddFunction(new UIUserFunction(DtmConsts.CFUNCID_CONNECTDATAVALIDATION, DtmConsts.CGUI_PROGID_CONNECTDATAVALIDATION, VAR.Invalid) { IsVisible = false, FunctionType = enumFunctionType.ValidateFunction });
+			AddFunction(new UIUserFunction(DtmConsts.CFUNCID_LOGSETTINGS, DtmConsts.CGUI_PROGID_LOGSETTINGS, VAR.DisplayLogSettings) { IsVisible = false });
+			AddFunction(new ActionShowHelp(DtmConsts.CFUNCID_HELP, this, VAR.LabelHelp, VAR.VarHelpFile));
 
 			// This is an as-cast, so myDesc is null for any descriptor that is not an
 			// MWD25MDeviceDescriptor. The RangeMax, AutoAmplitudeOffset, AutoDistanceOffset and
@@ -181,7 +181,7 @@ namespace SELBERO.PF.MWD25M.Dtm
 
 			AddDataItem(new DataItemExportData(VAR.ButtonSaveData, this, false));
 			AddDataItem(new DataItemImportData(VAR.ButtonLoadData, this));
-			AddDataItem(new DataItemPrint(VAR.ButtonPrint, this, 100));
+			AddDataItem(new DataItemPrint(VAR.ButtonPrint, this, DtmConsts.CFUNCID_CONFIGURATION));
 			AddDataItem(new DataItem<string>(VAR.VarDeviceGroup, devdesc.DeviceName, false));
 			// Holds the same string as DtmVersion, so the two must be changed together.
 			AddDataItem(new DataItem<string>(VAR.VarDtmVersion, "1.0.0.2", false));

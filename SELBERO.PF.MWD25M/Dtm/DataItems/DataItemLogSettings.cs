@@ -73,7 +73,7 @@ namespace SELBERO.PF.MWD25M.Dtm.DataItems
 
            // The snapshot is taken before the dialog opens, so it holds the values from before the
            // user edited them.
-           m_Bo.OpenModalDialog(400);
+           m_Bo.OpenModalDialog(DtmConsts.CFUNCID_LOGSETTINGS);
        }
    }
 }
