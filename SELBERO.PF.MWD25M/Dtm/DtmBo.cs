@@ -62,19 +62,19 @@ namespace SELBERO.PF.MWD25M.Dtm
 
 		protected override string DtmName
 		{
-			get { return "MWD25M-L2M-B16"; }
+			get { return DtmConsts.CDEV_MODULE; }
 		}
 		protected override string DtmVendorName
 		{
-			get { return "Dordevel+Quadalio"; }
+			get { return DtmConsts.CDEV_COMPANY; }
 		}
 		protected override string DtmMainVersion
 		{
-			get { return "1.0.0"; }
+			get { return DtmConsts.CDEV_DTMVERSION; }
 		}
 		protected override string DtmVersion
 		{
-			get { return "1.0.0.2"; }
+			get { return DtmConsts.CDEV_VERSION; }
 		}
 		protected override DateTime DtmVersionDate
 		{
@@ -183,8 +183,8 @@ namespace SELBERO.PF.MWD25M.Dtm
 			AddDataItem(new DataItemImportData(VAR.ButtonLoadData, this));
 			AddDataItem(new DataItemPrint(VAR.ButtonPrint, this, DtmConsts.CFUNCID_CONFIGURATION));
 			AddDataItem(new DataItem<string>(VAR.VarDeviceGroup, devdesc.DeviceName, false));
-			// Holds the same string as DtmVersion, so the two must be changed together.
-			AddDataItem(new DataItem<string>(VAR.VarDtmVersion, "1.0.0.2", false));
+			// Holds the same string as DtmVersion.
+			AddDataItem(new DataItem<string>(VAR.VarDtmVersion, DtmConsts.CDEV_VERSION, false));
 			AddDataItem(new DataItem<string>(VAR.VarDtmBuildDate, DtmConsts.CDEV_DATE.ToShortDateString(), false));
 			AddDataItem(new DataItem<string>(VAR.VarDeviceManufacturer, "-/-", false) { ResetOnlineValueOnDisconnect = true, ReadOnlyOnline = enumReadOnlyHandling.ReadValue, ReadOnlyOffline = enumReadOnlyHandling.ReadValue });
 			AddDataItem(new DataItem<string>(VAR.VarDeviceFamily, "-/-", false) { ResetOnlineValueOnDisconnect = true, ReadOnlyOnline = enumReadOnlyHandling.ReadValue, ReadOnlyOffline = enumReadOnlyHandling.ReadValue });
