@@ -46,8 +46,8 @@ namespace SELBERO.PF.MWD25M.Dtm
 			// This DTM registers only the CANopen bus category, so the list always has exactly one
 			// entry.
 			m_DtmBusCategoryList.Add(new DeviceBusCategory(
-				"9A8863B0-AF3D-4107-A21E-93344CC6C6B0", // GUID of CAN open device
-				"PFCANopen", // PF bus id of CAN
+				FSCanCommunication.CanConsts.CPROTID_PFCAN, // GUID of CAN open device
+				FSCanCommunication.CanConsts.CPROTNAME_PFCAN, // PF bus id of CAN
 				enumCommunicationType.Serial)); // Communication type
 		}
 

@@ -15,7 +15,7 @@ namespace SELBERO.PF.MWD25M.Dtm
 		/// mean.
 		/// </summary>
 		public DtmComm() : base(true, 
-                                 new string[] { "9A8863B0-AF3D-4107-A21E-93344CC6C6B0" }
+                                 new string[] { CanConsts.CPROTID_PFCAN }
                                 )
 		{}
 
