@@ -18,8 +18,8 @@ namespace SELBERO.PF.MWD25M.UI.Container
     /// either breaks existing registrations.
     /// </summary>
     [System.Runtime.InteropServices.ComVisible(true)]
-    [System.Runtime.InteropServices.Guid("78107F3D-1B40-4784-BC7D-8A368266E80B")]
-    [System.Runtime.InteropServices.ProgId("PFMWC25MDtm.AboutControl")]
+    [System.Runtime.InteropServices.Guid(DtmConsts.CGUI_CLASSID_ABOUT)]
+    [System.Runtime.InteropServices.ProgId(DtmConsts.CGUI_PROGID_ABOUT)]
     public class ctrlAbout : SELBERO.BaseUI.Container.FDTBaseContainerControl
     {
         #region ComRegisterFunction, ComUnregisterFunction

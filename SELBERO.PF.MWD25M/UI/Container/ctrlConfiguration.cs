@@ -21,8 +21,8 @@ namespace SELBERO.PF.MWD25M.UI.Container
     /// stable for registered hosts.
     /// </summary>
     [System.Runtime.InteropServices.ComVisible(true)]
-    [System.Runtime.InteropServices.Guid("95BABD80-6605-4520-90AF-2C97BA630ECE")]
-    [System.Runtime.InteropServices.ProgId("PFMWC25MDtm.ConfigurationControl")]
+    [System.Runtime.InteropServices.Guid(DtmConsts.CGUI_CLASSID_CONFIGURATION)]
+    [System.Runtime.InteropServices.ProgId(DtmConsts.CGUI_PROGID_CONFIGURATION)]
     public class ctrlConfiguration : ctrlBaseContainerWithTree
         {
         #region ComRegisterFunction, ComUnregisterFunction

@@ -18,8 +18,8 @@ namespace SELBERO.PF.MWD25M.UI.Container
     /// identity must stay unchanged.
     /// </summary>
     [System.Runtime.InteropServices.ComVisible(true)]
-    [System.Runtime.InteropServices.Guid("B942204F-688E-4D38-949A-0AEB5913E4CB")]
-    [System.Runtime.InteropServices.ProgId("PFMWC25MDtm.ConnectDataValidation")]
+    [System.Runtime.InteropServices.Guid(DtmConsts.CGUI_CLASSID_CONNECTDATAVALIDATION)]
+    [System.Runtime.InteropServices.ProgId(DtmConsts.CGUI_PROGID_CONNECTDATAVALIDATION)]
     public class ctrlConnectUpDownload : SELBERO.BaseUI.Container.FDTBaseContainerControl
     {
         #region ComRegisterFunction, ComUnregisterFunction
