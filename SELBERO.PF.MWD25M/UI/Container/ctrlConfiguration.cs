@@ -55,7 +55,7 @@ namespace SELBERO.PF.MWD25M.UI.Container
             DefaultWriteValueMode = enumWriteValueMode.Delay;
             // The state icon is on only when the registry value reads "YES" in any case; a missing
             // key gives "NO", so the icon stays off.
-            this.SupportDifferentStateIcon = ToolFunctions.GetRegValue(Microsoft.Win32.Registry.CurrentUser, @"SOFTWARE\SELBERO\DORDEVEL+QUADALIO\DTMS\PFMWC25MDtm", "DeviceStateIcon", "NO").ToUpper() == "YES" ? true : false;
+            this.SupportDifferentStateIcon = ToolFunctions.GetRegValue(Microsoft.Win32.Registry.CurrentUser, DtmConsts.CREGBASE, "DeviceStateIcon", "NO").ToUpper() == "YES";
 
             // Set Variables
             this.VariableHelpfile = SELBERO.PF.MWD25M.Dtm.VAR.VarHelpFile.ToString();
