@@ -349,7 +349,7 @@ namespace SELBERO.PF.MWD25M.Dtm
 			// The echo array is read through a cyclic reader with a 15 ms cycle, far shorter than
 			// the 500 ms of the live measurements. It is kept disabled until the user starts echo
 			// sampling, so it adds no bus load by default.
-			CanBaseCmd canCmdEchoArray = new CanCmdEchoArray(this, 0x4100, 31, 52);
+			CanBaseCmd canCmdEchoArray = new CanCmdEchoArray(this, 0x4100, 31, (int)VAR.VarEchoArray);
 			AddCmd(canCmdEchoArray, false, false, false, false);
 			// Kept in a field as well as registered, because CyclicEchoArrayReader and the
 			// EnabledChanged handler toggle this one reader directly.
