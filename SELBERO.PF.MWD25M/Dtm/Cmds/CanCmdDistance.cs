@@ -264,10 +264,10 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
                             {
                                 // Continuous mode writes every reading and never sets
                                 // measurement_value, so the before and after handling never runs.
-                                case 0:          // log all measured values
+                                case (int)Enum_LogMode.LogMode_Off:          // log all measured values
                                     write_value = true;
                                     break;
-                                case 1:
+                                case (int)Enum_LogMode.LogMode_Time:
                                     // The first reading starts the timer. Readings are written
                                     // while the elapsed time is within VarLogTimeInterval × 100
                                     // ms; for example, 50 gives 5000 ms.
@@ -290,7 +290,7 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
                                         write_value = true;
                                     }
                                     break;
-                                case 3:
+                                case (int)Enum_LogMode.LogMode_OnTolerance:
                                     measurement_value = true;
 
                                     // The first reading after logging is switched on only serves
@@ -304,7 +304,7 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
                                         float oldvalue = (float)m_LastMeasurementValue.Value;
                                         float deltavalue = (float)GetDataItem<float>(VAR.VarLogToleranceValue).Value;
 
-                                        if (toleranceunit == 0)
+                                        if (toleranceunit == (int)LogToleranceUnit.Scaled)
                                         {
                                             // Absolute tolerance. For example, with old 1000, new
                                             // 1012 and tolerance 10, the difference of 12 triggers
@@ -327,7 +327,7 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
                                     }
 
                                     break;
-                                case 4:        // log if the input value crosses a limit
+                                case (int)Enum_LogMode.LogMode_OnLimit:        // log if the input value crosses a limit
                                     {
                                         int limitmode = GetDataItem<int>(VAR.VarLogLimitMode).Value;
 
@@ -348,7 +348,7 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
                                         // other trigger writes on every reading above the limit.
                                         // For example, with limit 500 and trigger 0, going from
                                         // 480 to 520 writes, and going from 520 to 530 does not.
-                                        if (GetDataItem<int>(VAR.VarLogLimitTrigger).Value == 0)
+                                        if (GetDataItem<int>(VAR.VarLogLimitTrigger).Value == (int)LogLimitTrigger.Fixed)
                                         {
                                             if (oldvalue < limitvalue)
                                             {
@@ -548,7 +548,7 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
 
                                                 // In interval mode, closing the window also turns
                                                 // logging off, which ends the timed run.
-                                                if (m_ItemLogMode.Value == 1)
+                                                if (m_ItemLogMode.Value == (int)Enum_LogMode.LogMode_Time)
                                                 {
                                                     m_ItemState.Value = 0;
                                                 }
@@ -558,7 +558,7 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
                                         {
                                             m_Active = false;
 
-                                            if (m_ItemLogMode.Value == 1)
+                                            if (m_ItemLogMode.Value == (int)Enum_LogMode.LogMode_Time)
                                             {
                                                 m_ItemState.Value = 0;
                                             }
@@ -674,10 +674,10 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
             // value gives the full date and time.
             switch (m_DateMode)
             {
-                case 1:
+                case (int)LogAddCaptureTimeMode.CaptureTime:
                     s.Append(date.ToString(@"HH:mm:ss.fff", CultureInfo.InvariantCulture));
                     break;
-                case 2:
+                case (int)LogAddCaptureTimeMode.NonCaptureTime:
                     s.Append(m_NumCount.ToString());
                     break;
                 default:
