@@ -302,7 +302,7 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
 
                                         float newvalue = (float)distance;
                                         float oldvalue = (float)m_LastMeasurementValue.Value;
-                                        float deltavalue = (float)GetDataItem<float>(VAR.VarLogToleranceValue).Value;
+                                        float deltavalue = GetDataItem<float>(VAR.VarLogToleranceValue).Value;
 
                                         if (toleranceunit == (int)LogToleranceUnit.Scaled)
                                         {
@@ -334,9 +334,9 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
                                         float newvalue = (float)distance;
                                         // With no previous value, the old value counts as 0, so
                                         // the first reading is compared as if rising from 0.
-                                        float oldvalue = (float)0f;
+                                        float oldvalue = 0f;
 
-                                        float limitvalue = (float)GetDataItem<float>(VAR.VarLogLimitValue).Value;
+                                        float limitvalue = GetDataItem<float>(VAR.VarLogLimitValue).Value;
 
                                         if (m_LastMeasurementValue != null)
                                         {
