@@ -119,11 +119,11 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
             return result;
         }
 
-        public override object GetDeviceValue(object devicevalue)
+        public override object GetDeviceValue(object dtmvalue)
         {
             uint dvalue = 0;
 
-            int ivalue = Convert.ToInt32(devicevalue);
+            int ivalue = Convert.ToInt32(dtmvalue);
             if (m_ValueList.ContainsKey(ivalue))
             {
                 dvalue = m_ValueList[ivalue];
@@ -132,22 +132,22 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
             return dvalue;
         }
 
-        public override object GetDtmValue(object dtmvalue)
+        public override object GetDtmValue(object devicevalue)
         {
             // The reverse lookup returns the first matching key. A device value not in the table
             // comes back as 0.
-            int devicevalue = 0;
+            int dtmvalue = 0;
 
             foreach (KeyValuePair<int, uint> item in m_ValueList)
             {
-                if (item.Value == Convert.ToUInt32(dtmvalue))
+                if (item.Value == Convert.ToUInt32(devicevalue))
                 {
-                    devicevalue = item.Key;
+                    dtmvalue = item.Key;
                     break;
                 }
             }
 
-            return devicevalue;
+            return dtmvalue;
         }
 
         /// <summary>
@@ -157,15 +157,15 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
         /// <returns></returns>
         public static int GetBitCount(int index)
         {
-            int devicevalue = 0;
+            int bitcount = 0;
 
             // Returns the lowest byte of the table entry, or 0 when the index is out of range.
             if (index >= 0  && index < m_ValueList.Count)
             {
-                devicevalue = BitConverter.GetBytes(m_ValueList[index])[0];
+                bitcount = BitConverter.GetBytes(m_ValueList[index])[0];
             }
 
-            return devicevalue;
+            return bitcount;
         }
    }
 }
