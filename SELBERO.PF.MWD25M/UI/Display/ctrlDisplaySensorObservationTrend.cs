@@ -578,40 +578,40 @@ namespace SELBERO.PF.MWD25M.UI.Display
         /// </summary>
         private DateTime AddDataToTrend(string data, bool fromfile)
         {
-            DateTime minValue = DateTime.MinValue;
-            string[] strArray = data.Split(new char[] { '|' });
-            if (strArray.Length >= 2)
+            DateTime timestamp = DateTime.MinValue;
+            string[] fields = data.Split(new char[] { '|' });
+            if (fields.Length >= 2)
             {
-                minValue = DateTime.MinValue;
+                timestamp = DateTime.MinValue;
                 // A timestamp in any other format leaves MinValue, and the line is then ignored
                 // and MinValue returned.
                 try
                 {
-                    minValue = DateTime.ParseExact(strArray[0], "yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+                    timestamp = DateTime.ParseExact(fields[0], "yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
                 }
                 catch
                 {
                 }
-                if (minValue > DateTime.MinValue)
+                if (timestamp > DateTime.MinValue)
                 {
-                    bool flag = true;
+                    bool accepted = true;
                     // Live samples closer than m_TimeIntervall ms to the last accepted one are
                     // dropped. File data skips this so a loaded trend is shown in full.
-                    if (!fromfile && (this.m_LastUpdate != minValue))
+                    if (!fromfile && (this.m_LastUpdate != timestamp))
                     {
                         // m_LastUpdate is reset to DateTime.MinValue whenever the interval or a
                         // curve selection changes, so the first sample after that always passes.
-                        TimeSpan span = minValue.Subtract(this.m_LastUpdate);
-                        if (span.TotalMilliseconds < this.m_TimeIntervall)
+                        TimeSpan elapsed = timestamp.Subtract(this.m_LastUpdate);
+                        if (elapsed.TotalMilliseconds < this.m_TimeIntervall)
                         {
-                            flag = false;
+                            accepted = false;
                         }
                         else
                         {
-                            this.m_LastUpdate = minValue;
+                            this.m_LastUpdate = timestamp;
                         }
                     }
-                    if (flag)
+                    if (accepted)
                     {
                         // A line is "time|distance|velocity|quality". Curves are filled in that
                         // order; a value that fails to parse ends the loop, leaving the curves
@@ -634,63 +634,63 @@ namespace SELBERO.PF.MWD25M.UI.Display
                                     break;
 
                                 default:
-                                    flag = false;
+                                    accepted = false;
                                     break;
                             }
-                            if (!flag)
+                            if (!accepted)
                             {
                                 break;
                             }
-                            double num2 = 0.0;
+                            double value = 0.0;
                             try
                             {
-                                num2 = double.Parse(strArray[i], CultureInfo.InvariantCulture.NumberFormat);
+                                value = double.Parse(fields[i], CultureInfo.InvariantCulture.NumberFormat);
                             }
                             catch
                             {
-                                flag = false;
+                                accepted = false;
                                 break;
                             }
                             new DevExpress.XtraCharts.SeriesPoint();
                             DevExpress.XtraCharts.Series series = this.chartData.Series[name];
-                            series.Points.Add(new DevExpress.XtraCharts.SeriesPoint(minValue, new double[] { num2 }));
-                            if (((name == CCURVE_DISTANCE) && (num2 > this.m_MaxDistanceValue)) && (num2 > this.m_MaxDistanceValue))
+                            series.Points.Add(new DevExpress.XtraCharts.SeriesPoint(timestamp, new double[] { value }));
+                            if (((name == CCURVE_DISTANCE) && (value > this.m_MaxDistanceValue)) && (value > this.m_MaxDistanceValue))
                             {
-                                this.m_MaxDistanceValue = num2;
+                                this.m_MaxDistanceValue = value;
                                 // Y-axis top is the peak distance plus 1000, rounded down to a
                                 // multiple of 500, so the curve stays below the top. Example: peak
                                 // 1234 gives (2234 / 500) = 4, times 500 = 2000.
-                                int num3 = ((int) ((num2 + 1000.0) / 500.0)) * 500;
+                                int axisMax = ((int) ((value + 1000.0) / 500.0)) * 500;
                                 // A known measuring range caps the axis; while it is still 0 the
                                 // rounded value is used unchanged.
-                                if ((this.m_MeasurementMaxDistance > 0) && (num3 > this.m_MeasurementMaxDistance))
+                                if ((this.m_MeasurementMaxDistance > 0) && (axisMax > this.m_MeasurementMaxDistance))
                                 {
-                                    num3 = this.m_MeasurementMaxDistance;
+                                    axisMax = this.m_MeasurementMaxDistance;
                                 }
-                                ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)series.View).AxisY.Range.SetMinMaxValues(0, num3);
+                                ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)series.View).AxisY.Range.SetMinMaxValues(0, axisMax);
                             }
                             if (this.chkFollowMode.Checked)
                             {
                                 DevExpress.XtraCharts.SwiftPlotDiagramAxisXBase axisX = ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)series.View).AxisX;
-                                TimeSpan span2 = ((DateTime)axisX.Range.MaxValue) - ((DateTime)axisX.Range.MinValue);
+                                TimeSpan visibleSpan = ((DateTime)axisX.Range.MaxValue) - ((DateTime)axisX.Range.MinValue);
                                 // Follow mode keeps about 1/24 of the visible width free to the
                                 // right of the newest point. Example: a 2 minute window gives 5000
                                 // ms of lead.
-                                int milliseconds = (int)(0.041666 * span2.TotalMilliseconds);
-                                DateTime time2 = minValue.AddMilliseconds((double)milliseconds);
+                                int milliseconds = (int)(0.041666 * visibleSpan.TotalMilliseconds);
+                                DateTime newMax = timestamp.AddMilliseconds((double)milliseconds);
                                 // The window only shifts once data reaches its right edge; the
                                 // minimum moves by the same span so the window width stays
                                 // constant.
-                                if (((DateTime)axisX.Range.MaxValue) <= minValue)
+                                if (((DateTime)axisX.Range.MaxValue) <= timestamp)
                                 {
-                                    TimeSpan span3 = time2 - ((DateTime)axisX.Range.MaxValue);
+                                    TimeSpan shift = newMax - ((DateTime)axisX.Range.MaxValue);
                                     // Errors while moving the range are swallowed so one failed
                                     // shift does not stop the remaining curves or the list update.
                                     try
                                     {
-                                        axisX.Range.MaxValue = time2;
-                                        axisX.Range.ScrollingRange.MaxValue = time2;
-                                        axisX.Range.MinValue = ((DateTime)axisX.Range.MinValue) + span3;
+                                        axisX.Range.MaxValue = newMax;
+                                        axisX.Range.ScrollingRange.MaxValue = newMax;
+                                        axisX.Range.MinValue = ((DateTime)axisX.Range.MinValue) + shift;
                                     }
                                     catch
                                     {
@@ -700,14 +700,14 @@ namespace SELBERO.PF.MWD25M.UI.Display
                         }
                         // Only lines whose three values all parsed go into m_TrendList, which is
                         // what the save button writes out.
-                        if (flag)
+                        if (accepted)
                         {
                             this.m_TrendList.Add(data);
                         }
                     }
                 }
             }
-            return minValue;
+            return timestamp;
         }
 
         /// <summary>
@@ -803,12 +803,12 @@ namespace SELBERO.PF.MWD25M.UI.Display
                         {
                             case enumVarAttribute.Value:
                                 {
-                                    int num = ToolFunctions.ToInt(item.Value);
-                                    this.SetSeriesVisible(CCURVE_DISTANCE, num != 0);
+                                    int visible = ToolFunctions.ToInt(item.Value);
+                                    this.SetSeriesVisible(CCURVE_DISTANCE, visible != 0);
                                     this.UpdateYAxis(CCURVE_DISTANCE);
                                     // Turning a curve on resets the throttle so the next sample is
                                     // plotted at once.
-                                    if (num == 1)
+                                    if (visible == 1)
                                     {
                                         this.m_LastUpdate = DateTime.MinValue;
                                     }
@@ -827,10 +827,10 @@ namespace SELBERO.PF.MWD25M.UI.Display
                         {
                             case enumVarAttribute.Value:
                                 {
-                                    int num2 = ToolFunctions.ToInt(item.Value);
-                                    this.SetSeriesVisible(CCURVE_VELOCITY, num2 != 0);
+                                    int visible = ToolFunctions.ToInt(item.Value);
+                                    this.SetSeriesVisible(CCURVE_VELOCITY, visible != 0);
                                     this.UpdateYAxis(CCURVE_VELOCITY);
-                                    if (num2 == 1)
+                                    if (visible == 1)
                                     {
                                         this.m_LastUpdate = DateTime.MinValue;
                                     }
@@ -849,10 +849,10 @@ namespace SELBERO.PF.MWD25M.UI.Display
                         {
                             case enumVarAttribute.Value:
                                 {
-                                    int num3 = ToolFunctions.ToInt(item.Value);
-                                    this.SetSeriesVisible(CCURVE_SIGNALQUALITY, num3 != 0);
+                                    int visible = ToolFunctions.ToInt(item.Value);
+                                    this.SetSeriesVisible(CCURVE_SIGNALQUALITY, visible != 0);
                                     this.UpdateYAxis(CCURVE_SIGNALQUALITY);
-                                    if (num3 == 1)
+                                    if (visible == 1)
                                     {
                                         this.m_LastUpdate = DateTime.MinValue;
                                     }
@@ -924,7 +924,7 @@ namespace SELBERO.PF.MWD25M.UI.Display
                     }
                     else if (item.VariableName == SELBERO.PF.MWD25M.Dtm.VAR.VarTrendData.ToString())
                     {
-                        string str2 = item.Value.ToString();
+                        string trendData = item.Value.ToString();
                         // A new live sample after a loaded file first wipes the file data, so live
                         // and file points are never mixed.
                         if (this.m_DataFromFile)
@@ -933,52 +933,52 @@ namespace SELBERO.PF.MWD25M.UI.Display
                             this.ClearTrend();
                         }
                         // The same string delivered twice is added only once.
-                        if (str2 != this.m_LastTrendData)
+                        if (trendData != this.m_LastTrendData)
                         {
-                            this.m_LastTrendData = str2;
-                            this.AddDataToTrend(str2, false);
+                            this.m_LastTrendData = trendData;
+                            this.AddDataToTrend(trendData, false);
                         }
                     }
                     else if (item.VariableName == SELBERO.PF.MWD25M.Dtm.VAR.VarTrendDataLoad.ToString())
                     {
-                        string str3 = item.Value.ToString();
-                        if (str3 != "")
+                        string loadData = item.Value.ToString();
+                        if (loadData != "")
                         {
                             // The load variable is cleared right away so the same file content is
                             // not loaded again on the next update.
                             base.WriteVariable(enumDataset.Others,  SELBERO.PF.MWD25M.Dtm.VAR.VarTrendDataLoad.ToString(), "");
-                            string[] strArray = str3.Split(new char[] { '\n' });
-                            DateTime minValue = DateTime.MinValue;
-                            DateTime time2 = DateTime.MinValue;
-                            DateTime time3 = DateTime.MinValue;
+                            string[] lines = loadData.Split(new char[] { '\n' });
+                            DateTime timestamp = DateTime.MinValue;
+                            DateTime firstTime = DateTime.MinValue;
+                            DateTime lastTime = DateTime.MinValue;
                             // Setting this before loading marks the chart as file content; the
                             // next live sample clears it.
                             this.m_DataFromFile = true;
                             this.ClearTrend();
-                            foreach (string str4 in strArray)
+                            foreach (string line in lines)
                             {
-                                if ((minValue = this.AddDataToTrend(str4, true)) != DateTime.MinValue)
+                                if ((timestamp = this.AddDataToTrend(line, true)) != DateTime.MinValue)
                                 {
-                                    if (time2 == DateTime.MinValue)
+                                    if (firstTime == DateTime.MinValue)
                                     {
-                                        time2 = minValue;
+                                        firstTime = timestamp;
                                     }
-                                    time3 = minValue;
+                                    lastTime = timestamp;
                                 }
                             }
                             // After loading, all three X axes are fitted exactly to the first and
                             // last valid timestamps in the file.
-                            if ((time2 != DateTime.MinValue) && (time3 != DateTime.MinValue))
+                            if ((firstTime != DateTime.MinValue) && (lastTime != DateTime.MinValue))
                             {
                                 DevExpress.XtraCharts.SwiftPlotDiagramAxisXBase axisX = ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)this.chartData.Series[CCURVE_DISTANCE].View).AxisX;
-                                axisX.Range.SetMinMaxValues(time2, time3);
-                                axisX.Range.ScrollingRange.SetMinMaxValues(time2, time3);
-                                DevExpress.XtraCharts.SwiftPlotDiagramAxisXBase base3 = ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)this.chartData.Series[CCURVE_VELOCITY].View).AxisX;
-                                base3.Range.SetMinMaxValues(time2, time3);
-                                base3.Range.ScrollingRange.SetMinMaxValues(time2, time3);
-                                DevExpress.XtraCharts.SwiftPlotDiagramAxisXBase base4 = ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)this.chartData.Series[CCURVE_SIGNALQUALITY].View).AxisX;
-                                base4.Range.SetMinMaxValues(time2, time3);
-                                base4.Range.ScrollingRange.SetMinMaxValues(time2, time3);
+                                axisX.Range.SetMinMaxValues(firstTime, lastTime);
+                                axisX.Range.ScrollingRange.SetMinMaxValues(firstTime, lastTime);
+                                DevExpress.XtraCharts.SwiftPlotDiagramAxisXBase velocityAxisX = ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)this.chartData.Series[CCURVE_VELOCITY].View).AxisX;
+                                velocityAxisX.Range.SetMinMaxValues(firstTime, lastTime);
+                                velocityAxisX.Range.ScrollingRange.SetMinMaxValues(firstTime, lastTime);
+                                DevExpress.XtraCharts.SwiftPlotDiagramAxisXBase qualityAxisX = ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)this.chartData.Series[CCURVE_SIGNALQUALITY].View).AxisX;
+                                qualityAxisX.Range.SetMinMaxValues(firstTime, lastTime);
+                                qualityAxisX.Range.ScrollingRange.SetMinMaxValues(firstTime, lastTime);
                             }
                         }
                     }
@@ -988,18 +988,18 @@ namespace SELBERO.PF.MWD25M.UI.Display
                         if (nMax > 0)
                         {
                             this.m_MeasurementMaxDistance = nMax;
-                            int num6 = this.m_MeasurementMaxDistance;
+                            int axisMax = this.m_MeasurementMaxDistance;
                             // With distance data already present, the axis uses the same rounding
                             // as during plotting, capped by the new maximum.
                             if (this.m_MaxDistanceValue > 0.0)
                             {
-                                num6 = ((int)((this.m_MaxDistanceValue + 1000.0) / 500.0)) * 500;
-                                if ((this.m_MeasurementMaxDistance > 0) && (num6 > this.m_MeasurementMaxDistance))
+                                axisMax = ((int)((this.m_MaxDistanceValue + 1000.0) / 500.0)) * 500;
+                                if ((this.m_MeasurementMaxDistance > 0) && (axisMax > this.m_MeasurementMaxDistance))
                                 {
-                                    num6 = this.m_MeasurementMaxDistance;
+                                    axisMax = this.m_MeasurementMaxDistance;
                                 }
                             }
-                            ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)this.chartData.Series[CCURVE_DISTANCE].View).AxisY.Range.MaxValue = (double)num6;
+                            ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)this.chartData.Series[CCURVE_DISTANCE].View).AxisY.Range.MaxValue = (double)axisMax;
                         }
                     }
                 }
