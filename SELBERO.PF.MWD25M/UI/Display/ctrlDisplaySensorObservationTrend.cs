@@ -582,7 +582,6 @@ namespace SELBERO.PF.MWD25M.UI.Display
             string[] fields = data.Split(new char[] { '|' });
             if (fields.Length >= 2)
             {
-                timestamp = DateTime.MinValue;
                 // A timestamp in any other format leaves MinValue, and the line is then ignored
                 // and MinValue returned.
                 try
@@ -651,10 +650,9 @@ namespace SELBERO.PF.MWD25M.UI.Display
                                 accepted = false;
                                 break;
                             }
-                            new DevExpress.XtraCharts.SeriesPoint();
                             DevExpress.XtraCharts.Series series = this.chartData.Series[name];
                             series.Points.Add(new DevExpress.XtraCharts.SeriesPoint(timestamp, new double[] { value }));
-                            if (((name == CCURVE_DISTANCE) && (value > this.m_MaxDistanceValue)) && (value > this.m_MaxDistanceValue))
+                            if ((name == CCURVE_DISTANCE) && (value > this.m_MaxDistanceValue))
                             {
                                 this.m_MaxDistanceValue = value;
                                 // Y-axis top is the peak distance plus 1000, rounded down to a
@@ -677,7 +675,7 @@ namespace SELBERO.PF.MWD25M.UI.Display
                                 // right of the newest point. Example: a 2 minute window gives 5000
                                 // ms of lead.
                                 int milliseconds = (int)(0.041666 * visibleSpan.TotalMilliseconds);
-                                DateTime newMax = timestamp.AddMilliseconds((double)milliseconds);
+                                DateTime newMax = timestamp.AddMilliseconds(milliseconds);
                                 // The window only shifts once data reaches its right edge; the
                                 // minimum moves by the same span so the window width stays
                                 // constant.
