@@ -907,11 +907,11 @@ namespace SELBERO.PF.MWD25M.UI.Display
                                 break;
 
                             case 8:
-                                this.m_TimeIntervall = 0x1b7740;
+                                this.m_TimeIntervall = 1800000;
                                 break;
 
                             case 9:
-                                this.m_TimeIntervall = 0x30d400;
+                                this.m_TimeIntervall = 3200000;
                                 break;
 
                             default:
