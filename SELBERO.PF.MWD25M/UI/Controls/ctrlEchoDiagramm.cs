@@ -343,13 +343,13 @@ namespace SELBERO.PF.MWD25M.UI.Controls
                     // m_OffsetRangeY is both the grid step in data units and the label step. With
                     // 5 and a range of 35 this gives lines at 0, 5, …, 35, and the loop stops at
                     // 10 steps.
-                    double maxRange = (double)m_OffsetRangeY;
+                    double labelStepY = (double)m_OffsetRangeY;
 
                     for (int i = 0; i <= 10; i++)
                     {
                         point = GetPoint(0, y, false, false);
                         gr.DrawLine(coordinatePen, GetPoint(0, y, false, false), GetPoint(m_XMax, y, false, false));
-                        gr.DrawString((maxRange * i).ToString("0.#"), fontLabelX, brushLabel, point.X - 5, point.Y, stringFormatX);
+                        gr.DrawString((labelStepY * i).ToString("0.#"), fontLabelX, brushLabel, point.X - 5, point.Y, stringFormatX);
                         y += m_OffsetRangeY;
 
                         // Stops once a step past the top would be drawn. The line at exactly
@@ -362,7 +362,7 @@ namespace SELBERO.PF.MWD25M.UI.Controls
 
                     // Right pixel limit for the distance labels. A label whose right half would
                     // cross it is not drawn, which ends the loop.
-                    float secondsOffLimit = CRAND - 10 + m_ScaleX100 * m_RangeMaxX;
+                    float distanceLabelLimit = CRAND - 10 + m_ScaleX100 * m_RangeMaxX;
 
                     gr.SetClip(new System.Drawing.RectangleF(CRAND - 10, this.Height - m_ScaleY * m_RangeMaxY - CRAND, m_ScaleX100 * m_RangeMaxX, m_ScaleY * m_RangeMaxY + CRAND));
 
@@ -371,16 +371,16 @@ namespace SELBERO.PF.MWD25M.UI.Controls
                     // The label step in distance units gets smaller as zoom grows, so labels stay
                     // readable: 100, then 50 at 200 % and 25 at 350 %. It is then scaled up for
                     // large ranges. For example, a range of 6000 at 100 % gives a step of 1000.
-                    int maxCount = 100;
+                    int labelStepX = 100;
                     if (m_Zoom >= 200)
                     {
                         if (m_Zoom >= 350)
                         {
-                            maxCount = 25;
+                            labelStepX = 25;
                         }
                         else
                         {
-                            maxCount = 50;
+                            labelStepX = 50;
                         }
                     }
 
@@ -388,37 +388,37 @@ namespace SELBERO.PF.MWD25M.UI.Controls
                     {
                         // For ranges above 20000 the step is multiplied by CRAND, which is 50. A
                         // step of 100 therefore becomes 5000.
-                        maxCount = CRAND * maxCount;
+                        labelStepX = CRAND * labelStepX;
                     }
                     else if (m_RangeMaxX > 5000)
                     {
-                        maxCount = 10 * maxCount;
+                        labelStepX = 10 * labelStepX;
                     }
                     else if (m_RangeMaxX > 2000)
                     {
-                        maxCount = 5 * maxCount;
+                        labelStepX = 5 * labelStepX;
                     }
                     else if (m_RangeMaxX > 1000)
                     {
-                        maxCount = 2 * maxCount;
+                        labelStepX = 2 * labelStepX;
                     }
 
-                    for (int i = 0; i <= m_RangeMaxX / maxCount; i++)
+                    for (int i = 0; i <= m_RangeMaxX / labelStepX; i++)
                     {
-                        string currentValue = (i * maxCount).ToString();
+                        string currentValue = (i * labelStepX).ToString();
                         SizeF sizeStr = gr.MeasureString(currentValue, fontLabelX);
 
                         // The labels use the zoomed and panned mapping so they line up with the
                         // bars. x starts at 0, so the first label is the left edge of the full
                         // range, not of the visible part.
                         point = GetPoint(x, 0);
-                        if (point.X + (sizeStr.Width / 2) > secondsOffLimit)
+                        if (point.X + (sizeStr.Width / 2) > distanceLabelLimit)
                         {
                             break;
                         }
 
                         gr.DrawString(currentValue, fontLabelX, brushLabel, point.X, point.Y + 5, stringFormatX);
-                        x += maxCount;
+                        x += labelStepX;
                     }
                     gr.ResetClip();
                 }
@@ -427,7 +427,7 @@ namespace SELBERO.PF.MWD25M.UI.Controls
                 using (Font fontLabel = new Font(this.Font.FontFamily, 10.0F, FontStyle.Regular))
                 {
                     // Amplitude
-                    Point toVolumeString = GetPoint(20, m_RangeMaxY / 2, false, false);
+                    Point amplitudeLabelPoint = GetPoint(20, m_RangeMaxY / 2, false, false);
 
                     StringFormat stringFormat = new StringFormat();
                     stringFormat.Alignment = StringAlignment.Center;
@@ -436,16 +436,16 @@ namespace SELBERO.PF.MWD25M.UI.Controls
                     // The rotation comes first and the translation is appended after it, so the
                     // text is rotated about its own anchor and then moved into the left margin.
                     gr.RotateTransform(-90);
-                    gr.TranslateTransform(toVolumeString.X - 30, toVolumeString.Y, MatrixOrder.Append);
+                    gr.TranslateTransform(amplitudeLabelPoint.X - 30, amplitudeLabelPoint.Y, MatrixOrder.Append);
                     gr.DrawString(m_LabelAmplitude, fontLabel, brushLabel, 0, 0, stringFormat);
                     gr.ResetTransform();
 
                     // Echodistanz
-                    Point toSecondsString = GetPoint(m_RangeMaxX / 2, 0, false, false);
+                    Point distanceLabelPoint = GetPoint(m_RangeMaxX / 2, 0, false, false);
 
                     stringFormat.Alignment = StringAlignment.Center;
                     stringFormat.LineAlignment = StringAlignment.Center;
-                    gr.DrawString(m_LabelEchoDistance, fontLabel, brushLabel, toSecondsString.X, toSecondsString.Y + 30, stringFormat);
+                    gr.DrawString(m_LabelEchoDistance, fontLabel, brushLabel, distanceLabelPoint.X, distanceLabelPoint.Y + 30, stringFormat);
 
                     // Zoom
                     stringFormat.Alignment = StringAlignment.Far;
