@@ -26,9 +26,8 @@ namespace SELBERO.PF.MWD25M.Dtm
             if (items.Length >= 1)
             {
                 int pos = 0;
-                int count = 0;
                 ///First item is the count of echo informations
-                count = ToolFunctions.ToInt(items[pos++]);
+                int count = ToolFunctions.ToInt(items[pos++]);
                 ///Recreate each echoinfo from the data string
                 for (int i = 0; i < count; i++)
                 {

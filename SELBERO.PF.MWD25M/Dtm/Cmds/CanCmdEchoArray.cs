@@ -40,9 +40,7 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
             // signal quality, distance and amplitude.
             if ((response != null) && (response.Length >= (30 * 4))) // 30 float values
 			{
-                CWGenericDataType valueobj = null;
-
-				valueobj = GetObject(CVARECHOARRAY);
+				CWGenericDataType valueobj = GetObject(CVARECHOARRAY);
                 if (valueobj != null)
                 {
                     StringBuilder sdata = new StringBuilder();

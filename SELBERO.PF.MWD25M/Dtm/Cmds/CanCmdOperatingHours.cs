@@ -32,11 +32,9 @@ namespace SELBERO.PF.MWD25M.Dtm.Cmds
 
             if ((response != null) && (response.Length >= 4))
             {
-                CWGenericDataType valueobj = null;
-
                 // The count is unsigned, so values above int.MaxValue still come out as their full
                 // decimal text.
-                valueobj = GetObject(0);
+                CWGenericDataType valueobj = GetObject(0);
                 if (valueobj != null)
                 {
                     uint value = BitConverter.ToUInt32(response, 0);
