@@ -23,21 +23,21 @@ namespace SELBERO.PF.MWD25M.Dtm.DataItems
         {
             base.OnUIItemChanged();
 
-            int trendlimit = 0;
+            int readcount = 0;
             // Mode 0 reads once, mode 1 reads 50 times; any other mode reads continuously, passes
             // a limit of 0, and swaps in the stop button.
-            int currmode = m_Bo.GetDataItem<int>(VAR.VarEchoSampleMode).Value; ;
+            int currmode = m_Bo.GetDataItem<int>(VAR.VarEchoSampleMode).Value;
 
             switch (currmode)
             {
                 case 0:
                     {
-                        trendlimit = 1;
+                        readcount = 1;
                         break;
                     }
                 case 1:
                     {
-                        trendlimit = 50;
+                        readcount = 50;
                         break;
                     }
                 default:
@@ -51,7 +51,7 @@ namespace SELBERO.PF.MWD25M.Dtm.DataItems
             // The previous echo data is cleared before the reader is started, so new samples do
             // not mix with old ones.
             m_Bo.GetDataItem<string>(VAR.VarEchoArray).ValueOnline = "";
-            m_Bo.CyclicEchoArrayReader.StartCountDownRead(trendlimit);
+            m_Bo.CyclicEchoArrayReader.StartCountDownRead(readcount);
             m_Bo.CyclicEchoArrayReader.Enabled = true;
         }
     }
