@@ -59,33 +59,28 @@ namespace SELBERO.PF.MWD25M.Dtm
         /// <returns></returns>
         public static bool PointInLine(Point linepoint1, Point linepoint2, Point testpoint, float halflinewidth)
         {
-
-            Point LineP1 = linepoint1;
-            Point LineP2 = linepoint2;
-            Point TestP1 = testpoint;
-
             // Quick rejection by the line's bounding box, widened by halflinewidth on each side.
-            double hitboxX1 = Math.Min(LineP1.X, LineP2.X) - halflinewidth;
-            double hitboxX2 = Math.Max(LineP1.X, LineP2.X) + halflinewidth;
+            double hitboxX1 = Math.Min(linepoint1.X, linepoint2.X) - halflinewidth;
+            double hitboxX2 = Math.Max(linepoint1.X, linepoint2.X) + halflinewidth;
             if (testpoint.X < hitboxX1 || testpoint.X > hitboxX2)
             {
                 return false;
             }
 
-            double hitboxY1 = Math.Min(LineP1.Y, LineP2.Y) - halflinewidth;
-            double hitboxY2 = Math.Max(LineP1.Y, LineP2.Y) + halflinewidth;
+            double hitboxY1 = Math.Min(linepoint1.Y, linepoint2.Y) - halflinewidth;
+            double hitboxY2 = Math.Max(linepoint1.Y, linepoint2.Y) + halflinewidth;
             if (testpoint.Y < hitboxY1 || testpoint.Y > hitboxY2)
             {
                 return false;
             }
 
             ///Could be ok, now test the circles around line ends
-            if (CircleHitPoint(LineP1, halflinewidth, TestP1))
+            if (CircleHitPoint(linepoint1, halflinewidth, testpoint))
             {
                 return true;
             }
 
-            if (CircleHitPoint(LineP2, halflinewidth, TestP1))
+            if (CircleHitPoint(linepoint2, halflinewidth, testpoint))
             {
                 return true;
             }
@@ -94,11 +89,11 @@ namespace SELBERO.PF.MWD25M.Dtm
             ///close enough to the test point?
 
             ///If linie is horizontal so that slope = 0 calculation fails
-            if (LineP1.Y == LineP2.Y)
+            if (linepoint1.Y == linepoint2.Y)
             {
-                double x1 = Math.Min(LineP1.X, LineP2.X) - halflinewidth;
-                double x2 = Math.Max(LineP1.X, LineP2.X) + halflinewidth;
-                if (TestP1.X >= x1 && TestP1.X <= x2)
+                double x1 = Math.Min(linepoint1.X, linepoint2.X) - halflinewidth;
+                double x2 = Math.Max(linepoint1.X, linepoint2.X) + halflinewidth;
+                if (testpoint.X >= x1 && testpoint.X <= x2)
                 {
                     return true;
                 }
@@ -110,11 +105,11 @@ namespace SELBERO.PF.MWD25M.Dtm
             else
             {
                 ///If linie is vertical so that slope = 0 calculation fails
-                if (LineP1.X == LineP2.X)
+                if (linepoint1.X == linepoint2.X)
                 {
-                    double y1 = Math.Min(LineP1.Y, LineP2.Y) - halflinewidth;
-                    double y2 = Math.Max(LineP1.Y, LineP2.Y) + halflinewidth;
-                    if (TestP1.Y >= y1 && TestP1.Y <= y2)
+                    double y1 = Math.Min(linepoint1.Y, linepoint2.Y) - halflinewidth;
+                    double y2 = Math.Max(linepoint1.Y, linepoint2.Y) + halflinewidth;
+                    if (testpoint.Y >= y1 && testpoint.Y <= y2)
                     {
                         return true;
                     }
@@ -131,18 +126,18 @@ namespace SELBERO.PF.MWD25M.Dtm
                     double distOpposite;
                     // Squared distances: dist1TestP = |P2-T|^2, dist12P = |P1-P2|^2, dist1TP =
                     // |P1-T|^2.
-                    double dx = Math.Abs(LineP2.X - TestP1.X);
-                    double dy = Math.Abs(LineP2.Y - TestP1.Y);
+                    double dx = Math.Abs(linepoint2.X - testpoint.X);
+                    double dy = Math.Abs(linepoint2.Y - testpoint.Y);
                     double dist1TestP = Math.Pow(dx, 2) + Math.Pow(dy, 2);
                     double dist1Test = Math.Sqrt(dist1TestP);
 
-                    dx = Math.Abs(LineP1.X - LineP2.X);
-                    dy = Math.Abs(LineP1.Y - LineP2.Y);
+                    dx = Math.Abs(linepoint1.X - linepoint2.X);
+                    dy = Math.Abs(linepoint1.Y - linepoint2.Y);
                     double dist12P = Math.Pow(dx, 2) + Math.Pow(dy, 2);
                     double dist12 = Math.Sqrt(dist12P);
 
-                    dx = Math.Abs(LineP1.X - TestP1.X);
-                    dy = Math.Abs(LineP1.Y - TestP1.Y);
+                    dx = Math.Abs(linepoint1.X - testpoint.X);
+                    dy = Math.Abs(linepoint1.Y - testpoint.Y);
                     double dist1TP = Math.Pow(dx, 2) + Math.Pow(dy, 2);
                     double dist1T = Math.Sqrt(dist1TP);
 
